@@ -51,13 +51,13 @@ namespace lanleRa
 			row = s1.CreateRow(rownum);
 
 			IFont font = workbook.CreateFont();
-			font.Boldweight = (short)FontBoldWeight.BOLD;
+			font.Boldweight = (short)FontBoldWeight.Bold;
 
 			List<int> skipColumn = new List<int>();
 
 			ICellStyle headerStyle = workbook.CreateCellStyle();
 			ICellStyle headerStyle2 = workbook.CreateCellStyle();
-			headerStyle2.Alignment = HorizontalAlignment.RIGHT;
+			headerStyle2.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Right;
 			headerStyle.SetFont(font);
 			headerStyle2.SetFont(font);
 			for (int i = 0; i < Doc.ResultsTab.Columns.Count; i++)
@@ -251,14 +251,14 @@ namespace lanleRa
 			// A new font and new styles are created on every call, including once for each
 			// overflow sheet.
 			IFont font = workbook.CreateFont();
-			font.Boldweight = (short)FontBoldWeight.BOLD;
+			font.Boldweight = (short)FontBoldWeight.Bold;
 
 			IRow row1 = s1.CreateRow(row);
 
 
 			ICellStyle headerStyle = workbook.CreateCellStyle();
 			ICellStyle headerStyle2 = workbook.CreateCellStyle();
-			headerStyle2.Alignment = HorizontalAlignment.RIGHT;
+			headerStyle2.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Right;
 			headerStyle.SetFont(font);
 			headerStyle2.SetFont(font);
 
@@ -558,7 +558,7 @@ namespace lanleRa
             HSSFWorkbook workbook = new HSSFWorkbook();
 
 			IFont font = workbook.CreateFont();
-			font.Boldweight = (short)FontBoldWeight.BOLD;
+			font.Boldweight = (short)FontBoldWeight.Bold;
 
 			ICellStyle headerStyle = workbook.CreateCellStyle();
 			headerStyle.SetFont(font);

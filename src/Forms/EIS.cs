@@ -8,7 +8,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using MPFitLib;
 
 using lanleRa;
-using lanleRa.Classes;
 using lanleRa.Charts;
 using lanleRa.Interfaces;
 using lanleRa.Properties;

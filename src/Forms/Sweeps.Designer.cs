@@ -60,7 +60,7 @@ namespace lanleRa.Forms
             this.dgvSweeps = new System.Windows.Forms.DataGridView();
             this.saveImage = new System.Windows.Forms.SaveFileDialog();
             this.exportReadingsSaveAs = new System.Windows.Forms.SaveFileDialog();
-            this.wellSelector = new lanleRa.WellSelector();
+            this.wellSelector = new lanleRa.Forms.WellSelector();
             this.menuStrip1.SuspendLayout();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.SuspendLayout();
@@ -583,7 +583,7 @@ namespace lanleRa.Forms
         private System.Windows.Forms.ToolStripMenuItem sweepsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem tsNyq;
         private System.Windows.Forms.ToolStripMenuItem tsBode;
-        private lanleRa.WellSelector wellSelector;
+        private lanleRa.Forms.WellSelector wellSelector;
         private System.Windows.Forms.ToolStripMenuItem modellerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exportSweepDataToolStripMenuItem;
         private System.Windows.Forms.SaveFileDialog exportReadingsSaveAs;

@@ -1,7 +1,7 @@
 using System;
 using lanleRa.Model;
 using lanleRa.Model.Circuit;
-using lanleRa.Sweep;
+using static lanleRa.Sweep;
 
 namespace lanleRa.Measurement
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using lanleRa.IO;
 
 namespace lanleRa.Model.Circuit
 {
@@ -13,7 +12,7 @@ namespace lanleRa.Model.Circuit
         private Parameter Cm;
         private Parameter RmGm;
 
-        public override Model.ParameterSet Parameters
+        public override ParameterSet Parameters
         {
             get { return Params; }
         }
