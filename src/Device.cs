@@ -963,6 +963,7 @@ namespace lanleRa
 				PromptTimeout();
 			}
 
+			if (SerialPort.IsOpen && SerialPort.BytesToRead > 0) serialPort1_DataReceived(SerialPort, null);
 			ProcessLineIn();
 		}
 
