@@ -1765,7 +1765,7 @@ namespace lanleRa.Forms {
 		}
 
 		private void dgvResults_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e) {
-			DataRow r = Doc.ResultsTab.Rows[e.RowIndex];
+			DataRow r = e.RowIndex < Doc.ResultsTab.Rows.Count ? Doc.ResultsTab.Rows[e.RowIndex] : null;
 			if (r == null) {
 				return;
 			}
