@@ -483,7 +483,7 @@ namespace lanleRa.Forms {
 			n.AppendLine("Scanning " + s.ScanMin + " Hz to " + s.ScanMax + " Hz, " + s.Steps + " per decade");
 			n.AppendLine("Bias voltage " + s.Offset + " mV");
 			n.AppendLine("Amplitude " + s.ApplymV + " mV");
-			n.AppendLine("Settle time " + s.Settle + " s, minimum time " + s.ScanMin + " s");
+			n.AppendLine("Settle time " + s.Settle + " s, minimum time " + s.SweepTime + " s");
 			n.AppendLine();
 			Doc.Data.Notes += n.ToString();
 			Doc.NotesChanged();

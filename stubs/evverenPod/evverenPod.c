@@ -80,18 +80,20 @@ struct well {
 };
 
 /*
- * The input's full scale is 25 uA at gain 1, so at the usual 10 mV amplitude a well below
- * about 420 ohms overloads (R+): the series resistances start above that.
+ * Cells on electrodes: a series electrode capacitance of about 200 nF, a membrane of
+ * 0.3 to 2 Mohm with 8 to 20 nF, in a few hundred ohms of solution. The input's full scale
+ * is 25 uA at gain 1, so at 10 mV a well below about 420 ohms would overload (R+); these
+ * stay above 1 kohm up to 10 kHz.
  */
 static const struct well wells[WELLS] = {
-	{ 450, 10e-6, 0.92, 25e6, 1200, 1.00e-6, 1.00 },
-	{ 520, 12e-6, 0.90, 30e6, 2100, 0.85e-6, 0.95 },
-	{ 600,  8e-6, 0.93, 18e6, 3100, 1.15e-6, 1.00 },
-	{ 680, 11e-6, 0.91, 35e6, 3900, 0.90e-6, 0.92 },
-	{ 760,  9e-6, 0.94, 22e6, 4600, 1.05e-6, 1.00 },
-	{ 850, 13e-6, 0.90, 28e6, 5000, 0.95e-6, 0.88 },
-	{ 500, 10e-6, 1.00, 10e6, 1000, 1.00e-6, 1.00 },	/* Test 1 */
-	{ 1000, 22e-6, 1.00, 10e6, 4700, 0.47e-6, 1.00 },	/* Test 2 */
+	{ 450, 200e-9, 0.98, 50e6, 1.0e6, 10e-9, 1.00 },
+	{ 520, 180e-9, 0.95, 60e6, 600e3, 12e-9, 0.97 },
+	{ 600, 220e-9, 1.00, 40e6, 1.5e6, 9e-9, 1.00 },
+	{ 380, 190e-9, 0.96, 70e6, 800e3, 15e-9, 0.95 },
+	{ 700, 210e-9, 0.99, 45e6, 2.0e6, 8e-9, 1.00 },
+	{ 550, 170e-9, 0.94, 55e6, 300e3, 20e-9, 0.93 },
+	{ 500, 220e-9, 1.00, 1e12, 1.0e6, 10e-9, 1.00 },	/* Test 1 */
+	{ 1000, 100e-9, 1.00, 1e12, 470e3, 22e-9, 1.00 },	/* Test 2 */
 };
 
 /* Per-channel calibration error of the self-test (fraction), deterministic. */
