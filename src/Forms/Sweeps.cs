@@ -116,6 +116,8 @@ namespace lanleRa.Forms
                 ReadingsTab.Columns.Add("Sig", typeof(string));
             }
 
+            // Unbound first: the grid does not pick up the table's new columns on its own (Mono).
+            dgvReadings.DataSource = null;
             dgvReadings.DataSource = ReadingsTab;
             foreach (DataGridViewColumn dgc in dgvReadings.Columns) {
                 dgc.ReadOnly = true;

@@ -155,9 +155,11 @@ namespace System.Windows.Forms.DataVisualization.Charting {
 					else
 						a.Bounds= a.Position.In(new RectangleF(0, 0, size.Width, size.Height));
 				}
-			// Areas without a position share what the legends leave, one above the other.
+			// Areas without a position share what the legends leave, in floor(√n) columns filled
+			// from the top down (one above the other for up to three).
+			int columns= Math.Max(1, (int)Math.Sqrt(auto.Count)), rows= (auto.Count+columns-1)/columns;
 			for(int i= 0; i<auto.Count; i++)
-				auto[i].Bounds= new RectangleF(rest.X, rest.Y+i*rest.Height/auto.Count, rest.Width, rest.Height/auto.Count);
+				auto[i].Bounds= new RectangleF(rest.X+i/rows*rest.Width/columns, rest.Y+i%rows*rest.Height/rows, rest.Width/columns, rest.Height/rows);
 			foreach(ChartArea a in ChartAreas)
 				if(a.Visible)
 					ArrangeArea(g, a);
