@@ -785,7 +785,9 @@ namespace lanleRa
 									}
 									else
 									{
-										Thread.Sleep(100);
+										// Waits with the lock released, so that DoSerialProcessing can set
+										// HavePrompt meanwhile.
+										Monitor.Wait(HavePromptLock, 100);
 									}
 								}
 							}
