@@ -188,6 +188,7 @@ namespace lanleRa.Forms {
 
 			// Column selection is offered only from firmware code 17 onward.
 			bool has96SelectorFW = v.Code >= 17;
+			experimentalToolStripMenuItem.Visible = has96SelectorFW;
 			plateViewToolStripMenuItem.Enabled = has96SelectorFW;
 			columnToolStripMenuItem.Enabled = has96SelectorFW;
 			if (has96SelectorFW) {
