@@ -382,7 +382,12 @@ namespace lanleRa.Forms {
 
 		private void SetupResultsTable() {
 
+			// The grid is bound afresh each time: under Mono a bound grid keeps its old columns
+			// when the table's columns are rebuilt, and the current cell that binding leaves in
+			// the hidden Time column goes stale and breaks the next rebinding.
+			dgvResults.DataSource = null;
 			dgvResults.DataSource = Doc.ResultsTab;
+			dgvResults.CurrentCell = null;
 			if (dgvResults.Columns.Count == 0) {
 				return;
 			}
