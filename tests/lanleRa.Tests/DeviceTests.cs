@@ -90,9 +90,6 @@ namespace lanleRa.Tests
 
 					DataGridView grid = (DataGridView)f.Controls.Find("dataGridView1", true)[0];
 					Func<int, string> cell = n => grid.Rows[0].Cells[n].Value as string;
-					// As the dialog's timer asks each second
-					dev.GetOffset();
-					dev.GetReading();
 					Pump(dev, () => cell(0) != null && cell(0) != "0" && cell(1) != null && cell(1) != "0");
 					Assert.InRange(double.Parse((string)grid.Rows[0].Cells[0].Value), 249, 251);
 					// 250 mV across well 1's 50 MΩ leak and 1 MΩ membrane: about 5 nA
