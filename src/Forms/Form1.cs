@@ -1771,7 +1771,7 @@ namespace lanleRa.Forms {
 		}
 
 		private void dgvResults_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e) {
-			DataRow r = e.RowIndex < Doc.ResultsTab.Rows.Count ? Doc.ResultsTab.Rows[e.RowIndex] : null;
+			DataRow r = Doc.ResultsTab.Rows[e.RowIndex];
 			if (r == null) {
 				return;
 			}
