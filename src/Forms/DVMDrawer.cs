@@ -30,6 +30,15 @@ namespace lanleRa.Forms
 			// Painted in one double-buffered pass, and again whenever the size changes, so the
 			// digits are scaled to the new cells.
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+			// Another circuit brings other measurements, so the columns are rebuilt for it too.
+			Doc.ModelChanged += ParamsChanged;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				Doc.ModelChanged -= ParamsChanged;
+			base.Dispose(disposing);
 		}
 
 		/// <summary>

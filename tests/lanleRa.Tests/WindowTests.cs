@@ -124,6 +124,17 @@ namespace lanleRa.Tests
 				doc.ParamsChanged();
 				Assert.Equal(2, d.Values.GetLength(1));
 				Assert.Equal(gof.FormatValueForTable(s.Wells[7].Stats.GOF), d.Values[7, 1]);
+
+				// A circuit without Cm: its columns follow the new circuit's measurements
+				Doc.Settings.SetShowMeasurement(doc.AllMeasurements.First(m => m.Name == "Cm"), TQSettings.GTD.DVM, true);
+				doc.ParamsChanged();
+				Assert.Equal(3, d.Values.GetLength(1));
+				Doc.Settings.Model = "QQR";
+				doc.ModelChanged();
+				CoreTests.FitAll(doc);
+				f.ShowSweep(s, true);
+				Assert.Equal(2, d.Values.GetLength(1));
+				Assert.Equal(rm.FormatValueForTable(s.Wells[0].M.Parameters["Rm"].Value), d.Values[0, 0]);
 			}
 		}
 	}
