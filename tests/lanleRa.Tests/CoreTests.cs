@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using lanleRa;
+using lanleRa.Forms;
 using lanleRa.Measurement;
 using lanleRa.Model;
 using lanleRa.Model.Circuit;
@@ -48,6 +50,36 @@ namespace lanleRa.Tests
 			doc.LoadSample();
 			FitAll(doc);
 			return doc;
+		}
+
+		static T Get<T>(object o, string field)
+		{
+			return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		[Fact]
+		public void StartOffersTheDevicesAndOpensInAnalysisMode()
+		{
+			Form1 main = new Form1(null);
+			try
+			{
+				Doc doc = Get<Doc>(main, "Doc");
+				DeviceSelect select = new DeviceSelect(doc);
+				ListBox ports = Get<ListBox>(select, "lbPorts");
+				Assert.Equal("Analysis only (no hardware)", ports.SelectedItem);
+				Assert.Equal(System.IO.Ports.SerialPort.GetPortNames().Length + 1, ports.Items.Count);
+				select.Show();
+				Get<Button>(select, "bnOK").PerformClick();
+				Assert.Equal(DialogResult.OK, select.DialogResult);
+				Assert.Null(doc.COMPort);
+				Assert.Equal("Analysis Mode", Get<ToolStripStatusLabel>(main, "tsRunning").Text);
+			}
+			finally
+			{
+				// Stops the window's fitter as closing it would
+				typeof(Form1).GetField("Quitting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, true);
+				main.Dispose();
+			}
 		}
 
 		[Fact]
