@@ -52,18 +52,38 @@ namespace lanleRa.Tests
 			return doc;
 		}
 
-		static T Get<T>(object o, string field)
+		/// <summary>
+		/// A window's control, or other private field, by its name
+		/// </summary>
+		internal static T Get<T>(object o, string field)
 		{
 			return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		/// <summary>
+		/// The main window with its Doc, never shown (showing it asks for the serial port)
+		/// </summary>
+		internal static Form1 MainWindow(out Doc doc)
+		{
+			Form1 main = new Form1(null);
+			doc = Get<Doc>(main, "Doc");
+			return main;
+		}
+
+		internal static void Close(Form1 main)
+		{
+			// Stops the window's fitter as closing it would
+			typeof(Form1).GetField("Quitting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, true);
+			main.Dispose();
 		}
 
 		[Fact]
 		public void StartOffersTheDevicesAndOpensInAnalysisMode()
 		{
-			Form1 main = new Form1(null);
+			Doc doc;
+			Form1 main = MainWindow(out doc);
 			try
 			{
-				Doc doc = Get<Doc>(main, "Doc");
 				DeviceSelect select = new DeviceSelect(doc);
 				ListBox ports = Get<ListBox>(select, "lbPorts");
 				Assert.Equal("Analysis only (no hardware)", ports.SelectedItem);
@@ -76,9 +96,7 @@ namespace lanleRa.Tests
 			}
 			finally
 			{
-				// Stops the window's fitter as closing it would
-				typeof(Form1).GetField("Quitting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, true);
-				main.Dispose();
+				Close(main);
 			}
 		}
 

@@ -18,19 +18,14 @@ namespace lanleRa.Tests
 	/// </summary>
 	public class SetupDialogTests
 	{
-		static T Get<T>(object o, string field)
-		{
-			return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
 		static void Set(Form f, string box, string text)
 		{
-			Get<Control>(f, box).Text = text;
+			CoreTests.Get<Control>(f, box).Text = text;
 		}
 
 		static void ClickOK(Form f)
 		{
-			Get<Button>(f, "bnOK").PerformClick();
+			CoreTests.Get<Button>(f, "bnOK").PerformClick();
 		}
 
 		static string AsXml(TQSettings s)
@@ -45,23 +40,6 @@ namespace lanleRa.Tests
 			return doc.ResultsTab.Columns.Cast<DataColumn>().Select(c => c.ColumnName.Split('\n')[0]).ToArray();
 		}
 
-		/// <summary>
-		/// The main window with its Doc, never shown (showing it asks for the serial port)
-		/// </summary>
-		static Form1 MainWindow(out Doc doc)
-		{
-			Form1 main = new Form1(null);
-			doc = Get<Doc>(main, "Doc");
-			return main;
-		}
-
-		static void Close(Form1 main)
-		{
-			// Stops the window's fitter as closing it would
-			typeof(Form1).GetField("Quitting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, true);
-			main.Dispose();
-		}
-
 		[Fact]
 		public void HardwareSetupOKWritesTheScanRepeatsAndSync()
 		{
@@ -73,9 +51,9 @@ namespace lanleRa.Tests
 			Set(f, "txtSteps", "5");
 			Set(f, "txtApplymV", "50");
 			Set(f, "txtBetweenStarts", "2");
-			Get<ComboBox>(f, "cbUnits").SelectedItem = Helper.NiceTime.TimeUnits.Hours;
-			Get<CheckBox>(f, "cbInfinite").Checked = true;
-			Get<CheckBox>(f, "cbSyncSignals").Checked = true;
+			CoreTests.Get<ComboBox>(f, "cbUnits").SelectedItem = Helper.NiceTime.TimeUnits.Hours;
+			CoreTests.Get<CheckBox>(f, "cbInfinite").Checked = true;
+			CoreTests.Get<CheckBox>(f, "cbSyncSignals").Checked = true;
 			ClickOK(f);
 
 			Assert.Equal(DialogResult.OK, f.DialogResult);
@@ -116,7 +94,7 @@ namespace lanleRa.Tests
 			CoreTests.NewDoc();
 			HardwareSetup f = new HardwareSetup(Doc.Settings, true);
 			f.Show();
-			Assert.False(Get<GroupBox>(f, "gbScan").Enabled);
+			Assert.False(CoreTests.Get<GroupBox>(f, "gbScan").Enabled);
 			Set(f, "txtScanMin", "500");
 			Set(f, "txtStopAfter", "3");
 			ClickOK(f);
@@ -133,7 +111,7 @@ namespace lanleRa.Tests
 			Doc doc = CoreTests.FittedSample();
 			SelectModel f = new SelectModel(Doc.Settings);
 			f.Show();
-			Get<ListBox>(f, "lbCircuits").SelectedIndex = Array.FindIndex(Circuits.Choices, c => c.Name == "QCRQR");
+			CoreTests.Get<ListBox>(f, "lbCircuits").SelectedIndex = Array.FindIndex(Circuits.Choices, c => c.Name == "QCRQR");
 			ClickOK(f);
 			Assert.Equal(DialogResult.OK, f.DialogResult);
 			f.Close();
@@ -160,15 +138,15 @@ namespace lanleRa.Tests
 
 			SelectModel f = new SelectModel(Doc.Settings);
 			f.Show();
-			Get<CheckBox>(f, "cbAnalyseMin").Checked = false;
+			CoreTests.Get<CheckBox>(f, "cbAnalyseMin").Checked = false;
 			ClickOK(f);
 			f.Close();
 			Assert.Equal(0, Doc.Settings.AnalyseFMin);
 
 			f = new SelectModel(Doc.Settings);
 			f.Show();
-			Assert.Equal("3", Get<TextBox>(f, "txtAnalyseMin").Text);
-			Get<CheckBox>(f, "cbAnalyseMin").Checked = true;
+			Assert.Equal("3", CoreTests.Get<TextBox>(f, "txtAnalyseMin").Text);
+			CoreTests.Get<CheckBox>(f, "cbAnalyseMin").Checked = true;
 			ClickOK(f);
 			f.Close();
 			Assert.Equal(3, Doc.Settings.AnalyseFMin);
@@ -178,19 +156,19 @@ namespace lanleRa.Tests
 		public void ParameterSelectorChangesTheTableAndHistoryChart()
 		{
 			Doc doc;
-			Form1 main = MainWindow(out doc);
+			Form1 main = CoreTests.MainWindow(out doc);
 			try
 			{
 				int cm = doc.AllMeasurements.FindIndex(m => m.Name == "Cm");
 				int cs = doc.AllMeasurements.FindIndex(m => m.Name == "Cs");
 				ParameterSelector f = new ParameterSelector(doc);
 				f.Show();
-				CheckBox[,] show = Get<CheckBox[,]>(f, "cbShow");
+				CheckBox[,] show = CoreTests.Get<CheckBox[,]>(f, "cbShow");
 				show[cm, (int)TQSettings.GTD.Table].Checked = false;
 				show[cm, (int)TQSettings.GTD.Graph].Checked = false;
 				show[cs, (int)TQSettings.GTD.Table].Checked = true;
-				Get<CheckBox[]>(f, "cbWells")[1].Checked = false;
-				Get<RadioButton>(f, "rbByWell").Checked = true;
+				CoreTests.Get<CheckBox[]>(f, "cbWells")[1].Checked = false;
+				CoreTests.Get<RadioButton>(f, "rbByWell").Checked = true;
 				ClickOK(f);
 				f.Close();
 
@@ -198,10 +176,10 @@ namespace lanleRa.Tests
 				Assert.Equal(new[] { "Time", "Time", "Cs1", "Rm1", "Cs3", "Rm3" }, Columns(doc).Take(6));
 				Assert.DoesNotContain("Cm1", Columns(doc));
 				Assert.DoesNotContain("Rm2", Columns(doc));
-				DataGridView grid = Get<DataGridView>(main, "dgvResults");
+				DataGridView grid = CoreTests.Get<DataGridView>(main, "dgvResults");
 				Assert.Equal(Columns(doc), grid.Columns.Cast<DataGridViewColumn>().Select(c => c.DataPropertyName.Split('\n')[0]));
 
-				string[] series = Get<Chart>(main, "historyChart").Series.Select(s => s.Name).ToArray();
+				string[] series = CoreTests.Get<Chart>(main, "historyChart").Series.Select(s => s.Name).ToArray();
 				Assert.Contains("Rm1", series);
 				Assert.DoesNotContain("Cm1", series);
 				Assert.DoesNotContain("Rm2", series);
@@ -209,7 +187,7 @@ namespace lanleRa.Tests
 			}
 			finally
 			{
-				Close(main);
+				CoreTests.Close(main);
 			}
 		}
 
@@ -217,16 +195,16 @@ namespace lanleRa.Tests
 		public void ChartSetupOKRedrawsTheHistoryChart()
 		{
 			Doc doc;
-			Form1 main = MainWindow(out doc);
+			Form1 main = CoreTests.MainWindow(out doc);
 			try
 			{
 				ChartSetup f = new ChartSetup(Doc.Settings);
 				f.Show();
-				Get<CheckBox>(f, "cbAutoMainLeft").Checked = false;
+				CoreTests.Get<CheckBox>(f, "cbAutoMainLeft").Checked = false;
 				Set(f, "cbMainLeftMax", "5k");
 				Set(f, "cbMainLeftMin", "1k");
-				Get<CheckBox>(f, "cbMainGridLinesX").Checked = false;
-				Get<RadioButton>(f, "rbPhaseGOF").Checked = true;
+				CoreTests.Get<CheckBox>(f, "cbMainGridLinesX").Checked = false;
+				CoreTests.Get<RadioButton>(f, "rbPhaseGOF").Checked = true;
 				ClickOK(f);
 				Assert.Equal(DialogResult.OK, f.DialogResult);
 				f.Close();
@@ -234,7 +212,7 @@ namespace lanleRa.Tests
 				// As Form1's Setup > Graphs ends
 				doc.RecalculateAndRefill(false);
 
-				ChartArea area = Get<Chart>(main, "historyChart").ChartAreas[0];
+				ChartArea area = CoreTests.Get<Chart>(main, "historyChart").ChartAreas[0];
 				Assert.Equal(5000, area.AxisY.Maximum);
 				Assert.Equal(1000, area.AxisY.Minimum);
 				Assert.False(area.AxisX.MajorGrid.Enabled);
@@ -242,7 +220,7 @@ namespace lanleRa.Tests
 			}
 			finally
 			{
-				Close(main);
+				CoreTests.Close(main);
 			}
 		}
 
@@ -258,7 +236,7 @@ namespace lanleRa.Tests
 				Doc.Settings.Model = "QCR";
 				DefaultSettings f = new DefaultSettings(doc);
 				f.Show();
-				Get<Button>(f, "bnSave").PerformClick();
+				CoreTests.Get<Button>(f, "bnSave").PerformClick();
 
 				Doc.Settings.Steps = 3;
 				doc.New(false);
@@ -267,7 +245,7 @@ namespace lanleRa.Tests
 
 				f = new DefaultSettings(doc);
 				f.Show();
-				Get<Button>(f, "bnRestore").PerformClick();
+				CoreTests.Get<Button>(f, "bnRestore").PerformClick();
 				doc.New(false);
 				Assert.Equal(new TQSettings().Steps, Doc.Settings.Steps);
 				Assert.Equal("CCR", Doc.Settings.Model);

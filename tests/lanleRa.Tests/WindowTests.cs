@@ -13,14 +13,6 @@ namespace lanleRa.Tests
 {
 	public class WindowTests
 	{
-		/// <summary>
-		/// A control or menu item of a window, by the name of its field
-		/// </summary>
-		static T Find<T>(Form f, string name) where T : class
-		{
-			return (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-		}
-
 		[Fact]
 		public void SweepsShowsTheChosenWellsReadingsAndParameters()
 		{
@@ -35,17 +27,17 @@ namespace lanleRa.Tests
 			{
 				f.Show();
 				f.ShowSweep(s);
-				Find<WellSelector>(f, "wellSelector").SelectedIndex = 2;
+				CoreTests.Get<WellSelector>(f, "wellSelector").SelectedIndex = 2;
 
-				DataGridView readings = Find<DataGridView>(f, "dgvReadings");
+				DataGridView readings = CoreTests.Get<DataGridView>(f, "dgvReadings");
 				Assert.Equal(s.Wells[2].Readings.Count, readings.Rows.Count);
 				Assert.Equal(s.Wells[2].Readings[0].Measured.PhaseDeg.ToString("F2"), readings.Rows[0].Cells[1].Value);
-				DataGridView model = Find<DataGridView>(f, "dgvModel");
+				DataGridView model = CoreTests.Get<DataGridView>(f, "dgvModel");
 				Assert.Equal("Rm3 (kΩ)", model.Rows[2].Cells[0].Value);
 				Assert.Equal(s.Wells[2].M.Parameters["Rm"].FormatValueForTable(), model.Rows[2].Cells[2].Value);
 				Assert.NotEqual(s.Wells[0].M.Parameters["Rm"].FormatValueForTable(), model.Rows[2].Cells[2].Value);
 
-				Find<ToolStripMenuItem>(f, "diagnosticInformationToolStripMenuItem").PerformClick();
+				CoreTests.Get<ToolStripMenuItem>(f, "diagnosticInformationToolStripMenuItem").PerformClick();
 				Assert.Equal(9, readings.Columns.Count);
 				Assert.Equal(s.Wells[2].Readings.Count, readings.Rows.Count);
 			}
@@ -62,12 +54,12 @@ namespace lanleRa.Tests
 			{
 				f.Show();
 				f.ShowSweep(s, false);
-				Chart chart = Find<Chart>(f, "TheChart");
+				Chart chart = CoreTests.Get<Chart>(f, "TheChart");
 				Assert.Equal(new[] { "Bode0", "Bode2", "Bode3", "Bode7" }, chart.ChartAreas.Where(a => a.Visible).Select(a => a.Name));
 				Assert.Equal(s.Wells[3].Readings.Count, chart.Series["|Z|3"].Points.Count);
 				Assert.NotEmpty(chart.Series["Fit |Z|3"].Points);
 
-				Find<ToolStripMenuItem>(f, "fitOverlayToolStripMenuItem").PerformClick();
+				CoreTests.Get<ToolStripMenuItem>(f, "fitOverlayToolStripMenuItem").PerformClick();
 				Assert.False(Doc.Settings.EISBodeFitOverlay);
 				Assert.Empty(chart.Series["Fit |Z|3"].Points);
 				Assert.Equal(s.Wells[3].Readings.Count, chart.Series["|Z|3"].Points.Count);
@@ -83,14 +75,14 @@ namespace lanleRa.Tests
 			using (NotesEditor f = new NotesEditor(doc, new Device(doc)))
 			{
 				f.Show();
-				TextBox text = Find<TextBox>(f, "tbText");
+				TextBox text = CoreTests.Get<TextBox>(f, "tbText");
 				Assert.Equal("Sample data", text.Text);
 
 				text.Text = "first line\r\n";
 				Assert.Equal("first line\n", doc.Data.Notes);
 				Assert.True(doc.Dirty);
 				text.SelectionStart = text.Text.Length;
-				Find<Button>(f, "bnW3").PerformClick();
+				CoreTests.Get<Button>(f, "bnW3").PerformClick();
 				Assert.Equal("first line\nWell 3, ", doc.Data.Notes);
 			}
 		}
@@ -114,7 +106,7 @@ namespace lanleRa.Tests
 			{
 				f.Show();
 				f.ShowSweep(s, false);
-				DVMDrawer d = Find<DVMDrawer>(f, "Drawer");
+				DVMDrawer d = CoreTests.Get<DVMDrawer>(f, "Drawer");
 				Assert.Equal(new[] { 8, 1 }, new[] { d.Values.GetLength(0), d.Values.GetLength(1) });
 				Assert.Equal(s.ResultsTabEntry[rm1], d.Values[0, 0]);
 				Assert.False(doc.RTCellOK[row][rm1]);
