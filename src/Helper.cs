@@ -8,6 +8,9 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Threading;
 using System.Reflection;
+using System.IO;
+using System.IO.Compression;
+using System.Xml.Serialization;
 
 
 namespace lanleRa
@@ -265,6 +268,62 @@ namespace lanleRa
             else
                 return new Font(OriginalFont.Name, MinFontSize, OriginalFont.Style);
 
+        }
+
+        /// <summary>
+        /// Writes o as XML into the named entry of a zip archive, replacing the entry and creating
+        /// the archive if needed
+        /// </summary>
+        public static void SaveToZip(string file, string entryName, object o)
+        {
+            using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Update))
+            {
+                zip.GetEntry(entryName)?.Delete();
+                using (Stream s = zip.CreateEntry(entryName).Open())
+                {
+                    new XmlSerializer(o.GetType()).Serialize(s, o);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The named entry of a zip archive read as XML; null when it is absent or cannot be read
+        /// </summary>
+        public static T LoadFromZip<T>(string file, string entryName) where T : class
+        {
+            try
+            {
+                using (ZipArchive zip = ZipFile.OpenRead(file))
+                {
+                    ZipArchiveEntry entry = zip.GetEntry(entryName);
+                    if (entry == null)
+                    {
+                        return null;
+                    }
+                    using (Stream s = entry.Open())
+                    {
+                        return (T)new XmlSerializer(typeof(T)).Deserialize(s);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Log("LoadFromZip " + entryName + ": " + ex.Message);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The box's text as a number; false, and the box focused, for text that is no number
+        /// </summary>
+        public static bool ReadDouble(TextBox t, out double v)
+        {
+            if (double.TryParse(t.Text, out v))
+            {
+                return true;
+            }
+            t.Focus();
+            return false;
         }
 
         public static void Swap<T>(ref T a, ref T b)

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
-using System.Xml.Serialization;
 
 namespace lanleRa
 {
@@ -31,14 +28,7 @@ namespace lanleRa
         /// </summary>
         public void SaveToZip(string file)
         {
-            using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Update))
-            {
-                zip.GetEntry(ZipEntryName)?.Delete();
-                using (Stream s = zip.CreateEntry(ZipEntryName).Open())
-                {
-                    new XmlSerializer(typeof(TQData)).Serialize(s, this);
-                }
-            }
+            Helper.SaveToZip(file, ZipEntryName, this);
         }
 
         /// <summary>
@@ -46,26 +36,7 @@ namespace lanleRa
         /// </summary>
         public static TQData LoadFromFile(string file)
         {
-            try
-            {
-                using (ZipArchive zip = ZipFile.OpenRead(file))
-                {
-                    ZipArchiveEntry entry = zip.GetEntry(ZipEntryName);
-                    if (entry == null)
-                    {
-                        return null;
-                    }
-                    using (Stream s = entry.Open())
-                    {
-                        return (TQData)new XmlSerializer(typeof(TQData)).Deserialize(s);
-                    }
-                }
-            }
-            catch (System.Exception ex)
-            {
-                Logger.Log("TQData.LoadFromFile: " + ex.Message);
-                return null;
-            }
+            return Helper.LoadFromZip<TQData>(file, ZipEntryName);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Xml.Serialization;
 using lanleRa.Model;
 
@@ -221,14 +220,7 @@ namespace lanleRa
         /// </summary>
         public void SaveToZip(string file)
         {
-            using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Update))
-            {
-                zip.GetEntry(ZipEntryName)?.Delete();
-                using (Stream s = zip.CreateEntry(ZipEntryName).Open())
-                {
-                    new XmlSerializer(typeof(TQSettings)).Serialize(s, this);
-                }
-            }
+            Helper.SaveToZip(file, ZipEntryName, this);
         }
 
         /// <summary>
@@ -236,26 +228,7 @@ namespace lanleRa
         /// </summary>
         public static TQSettings LoadFromZIP(string file)
         {
-            try
-            {
-                using (ZipArchive zip = ZipFile.OpenRead(file))
-                {
-                    ZipArchiveEntry entry = zip.GetEntry(ZipEntryName);
-                    if (entry == null)
-                    {
-                        return null;
-                    }
-                    using (Stream s = entry.Open())
-                    {
-                        return (TQSettings)new XmlSerializer(typeof(TQSettings)).Deserialize(s);
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                Logger.Log("TQSettings.LoadFromZIP: " + ex.Message);
-                return null;
-            }
+            return Helper.LoadFromZip<TQSettings>(file, ZipEntryName);
         }
 
         public void SaveToFile(string path)

@@ -146,19 +146,6 @@ namespace lanleRa.Forms
 			cbSyncPort.Enabled = cbSyncSignals.Checked;
 		}
 
-		/// <summary>
-		/// Focus a box whose text is no number; false then
-		/// </summary>
-		private static bool ReadDouble(TextBox t, out double v)
-		{
-			if (double.TryParse(t.Text, out v))
-			{
-				return true;
-			}
-			t.Focus();
-			return false;
-		}
-
 		private static bool ReadInt(TextBox t, out int v)
 		{
 			if (int.TryParse(t.Text, out v))
@@ -176,8 +163,8 @@ namespace lanleRa.Forms
 
 			// Everything is read and checked first, so a refused dialog changes nothing.
 			lblError.Text = "";
-			if (!Scanning && (!ReadDouble(txtScanMin, out scanMin) || !ReadDouble(txtScanMax, out scanMax) || !ReadInt(txtSteps, out steps)
-				|| !ReadDouble(txtSettle, out settle) || !ReadDouble(txtSweepTime, out sweepTime) || !ReadDouble(txtApplymV, out applymV)
+			if (!Scanning && (!Helper.ReadDouble(txtScanMin, out scanMin) || !Helper.ReadDouble(txtScanMax, out scanMax) || !ReadInt(txtSteps, out steps)
+				|| !Helper.ReadDouble(txtSettle, out settle) || !Helper.ReadDouble(txtSweepTime, out sweepTime) || !Helper.ReadDouble(txtApplymV, out applymV)
 				|| !ReadInt(txtOffset, out offset)))
 			{
 				lblError.Text = "Not a number";

@@ -139,23 +139,13 @@ namespace lanleRa.Forms
 			txtExtrapolateMax.Enabled = cbExtrapolateMax.Checked;
 		}
 
-		private static bool ReadDouble(TextBox t, out double v)
-		{
-			if (double.TryParse(t.Text, out v))
-			{
-				return true;
-			}
-			t.Focus();
-			return false;
-		}
-
 		private void bnOK_Click(object sender, EventArgs e)
 		{
 			double rs, aMin, aMax, eMin, eMax;
 
 			// Everything is read first, so a box that is no number changes nothing.
-			if (!ReadDouble(txtRsInitial, out rs) || !ReadDouble(txtAnalyseMin, out aMin) || !ReadDouble(txtAnalyseMax, out aMax)
-				|| !ReadDouble(txtExtrapolateMin, out eMin) || !ReadDouble(txtExtrapolateMax, out eMax))
+			if (!Helper.ReadDouble(txtRsInitial, out rs) || !Helper.ReadDouble(txtAnalyseMin, out aMin) || !Helper.ReadDouble(txtAnalyseMax, out aMax)
+				|| !Helper.ReadDouble(txtExtrapolateMin, out eMin) || !Helper.ReadDouble(txtExtrapolateMax, out eMax))
 			{
 				return;
 			}
