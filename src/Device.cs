@@ -965,7 +965,15 @@ namespace lanleRa
 				PromptTimeout();
 			}
 
-			if (SerialPort.IsOpen && SerialPort.BytesToRead > 0) serialPort1_DataReceived(SerialPort, null);
+			// A port that fails (the instrument unplugged) leaves the lines unanswered, and the
+			// sender's wait for the prompt reports it.
+			try
+			{
+				if (SerialPort.IsOpen && SerialPort.BytesToRead > 0) serialPort1_DataReceived(SerialPort, null);
+			}
+			catch (System.IO.IOException)
+			{
+			}
 			ProcessLineIn();
 		}
 

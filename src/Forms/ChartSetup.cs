@@ -198,21 +198,17 @@ namespace lanleRa.Forms {
 				|| !SI.InterpretSI(cbNyquistImMin, out nib)
 				|| !SI.InterpretSI(cbThetaMax, out thetaa)
 				|| !SI.InterpretSI(cbThetaMin, out thetab)) {
-				// Setting DialogResult to None cancels the OK button's own DialogResult.OK, so the
-				// dialog stays open and nothing is saved.
-				DialogResult = DialogResult.None;
+				// The dialog stays open and nothing is saved.
 				return;
 			}
 
 			if (!double.TryParse(txtGOFThreshold.Text, out gof)) {
 				txtGOFThreshold.Focus();
-				DialogResult = DialogResult.None;
 				return;
 			}
 
 			if (!double.TryParse(txtMaxParameterError.Text, out maxParameterError)) {
 				txtMaxParameterError.Focus();
-				DialogResult = DialogResult.None;
 				return;
 			}
 
@@ -276,6 +272,7 @@ namespace lanleRa.Forms {
 
 			// The tab is only remembered on OK; Cancel keeps the previous tab.
 			LastTab = tabControl1.SelectedTab.Name;
+			DialogResult = DialogResult.OK;
 			Close();
 		}
 

@@ -42,8 +42,8 @@ namespace lanleRa.Forms
 		}
 
 		/// <summary>
-		/// Rebuilds the rows and columns from the displayed wells and the measurements chosen for
-		/// the DVM, then refills them for the sweep on show.
+		/// Rebuilds the rows from the displayed wells, then refills the display for the sweep on
+		/// show.
 		/// </summary>
 		public void ParamsChanged()
 		{
@@ -52,12 +52,6 @@ namespace lanleRa.Forms
 			{
 				if (Doc.Settings.DisplayWells[w])
 					WellNum.Add(w);
-			}
-			Shown = new List<Measurement.Measurement>();
-			foreach (Measurement.Measurement m in Doc.AllMeasurements)
-			{
-				if (Doc.Settings.ShowMeasurement(m, TQSettings.GTD.DVM))
-					Shown.Add(m);
 			}
 			ShowSweep(CurrentSweep, false);
 		}
@@ -72,6 +66,14 @@ namespace lanleRa.Forms
 				return;
 
 			CurrentSweep = s;
+			// The document's measurements of the moment: a change of circuit replaces them, and
+			// the sweep may be shown again before this control's ModelChanged handler runs.
+			Shown = new List<Measurement.Measurement>();
+			foreach (Measurement.Measurement m in Doc.AllMeasurements)
+			{
+				if (Doc.Settings.ShowMeasurement(m, TQSettings.GTD.DVM))
+					Shown.Add(m);
+			}
 			Values = new string[WellNum.Count, Shown.Count];
 			ValueOK = new bool[WellNum.Count, Shown.Count];
 			for (int r = 0; r < WellNum.Count; r++)

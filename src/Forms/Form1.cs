@@ -1018,6 +1018,7 @@ namespace lanleRa.Forms {
 		private void AddSweepToChart(Sweep sweep) {
 			// Times are in whole seconds since the first sweep of the document.
 			DateTime dataStart = Doc.Data.Sweeps.Count > 0 ? Doc.Data.Sweeps[0].When : DateTime.Now;
+			DateTime dataEnd = Doc.Data.Sweeps.Count > 0 ? Doc.Data.Sweeps[Doc.Data.Sweeps.Count - 1].When : sweep.When;
 			if (!sweep.Include) {
 				return;
 			}
@@ -1127,9 +1128,9 @@ namespace lanleRa.Forms {
 						}
 					}
 
-					// The axis range follows the X of the last sweep added, so a redraw leaves the
-					// range set by the latest sweep.
-					UpdateXAxisTimeRanges(x);
+					// The axis range follows the document's last sweep, so refitting an older sweep
+					// leaves it as it is.
+					UpdateXAxisTimeRanges((int)dataEnd.Subtract(dataStart).TotalSeconds);
 				}
 			}
 		}
@@ -1429,6 +1430,7 @@ namespace lanleRa.Forms {
 			}
 			PendingAdd.Clear();
 			Doc.LoadSample();
+			SetStatus(false);
 		}
 
 
@@ -1736,6 +1738,10 @@ namespace lanleRa.Forms {
 		}
 
 		private void Form1_Shown(object sender, EventArgs e) {
+			// Under Mono the grid has no columns until the form is shown, so the table is set up
+			// again now that it has them.
+			SetupResultsTable();
+
 			DeviceSelect f = new DeviceSelect(Doc);
 			// Cancelling device selection closes the main window.
 			if (f.NeedToShowDialog) {
@@ -1899,6 +1905,7 @@ namespace lanleRa.Forms {
 
 		private void biasToolStripMenuItem_Click(object sender, EventArgs e) {
 			new BiasControl(Dev, Doc).ShowDialog();
+			SetStatus(false);
 		}
 
 		private void MenuColumnSelected(object sender, EventArgs e) {

@@ -159,7 +159,7 @@ namespace lanleRa.Forms
 		private void bnOK_Click(object sender, EventArgs e)
 		{
 			double scanMin = 0, scanMax = 0, settle = 0, sweepTime = 0, applymV = 0;
-			int steps = 0, offset = 0, between, stopAfter;
+			int steps = 0, offset = 0, between = 0, stopAfter = 0;
 
 			// Everything is read and checked first, so a refused dialog changes nothing.
 			lblError.Text = "";
@@ -170,7 +170,8 @@ namespace lanleRa.Forms
 				lblError.Text = "Not a number";
 				return;
 			}
-			if (!ReadInt(txtBetweenStarts, out between) || !ReadInt(txtStopAfter, out stopAfter))
+			// A box that its tick disables is not in use: it is not read, and its setting is kept.
+			if ((!cbNoDelay.Checked && !ReadInt(txtBetweenStarts, out between)) || (!cbInfinite.Checked && !ReadInt(txtStopAfter, out stopAfter)))
 			{
 				lblError.Text = "Not a number";
 				return;
@@ -201,9 +202,15 @@ namespace lanleRa.Forms
 
 			TQSettings.Repeat r = Settings.Repeats;
 			r.NoDelay = cbNoDelay.Checked;
-			r.SecondsBetweenStarts = between * UnitSeconds[cbUnits.SelectedIndex];
+			if (!r.NoDelay)
+			{
+				r.SecondsBetweenStarts = between * UnitSeconds[cbUnits.SelectedIndex];
+			}
 			r.Infinite = cbInfinite.Checked;
-			r.StopAfter = stopAfter;
+			if (!r.Infinite)
+			{
+				r.StopAfter = stopAfter;
+			}
 
 			Settings.SyncSignals = cbSyncSignals.Checked;
 			if (cbSyncPort.SelectedItem != null)

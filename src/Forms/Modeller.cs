@@ -291,7 +291,8 @@ namespace lanleRa.Forms
 				return;
 			}
 
-			// The estimate is made on a model of its own, so the table's locks and limits stay.
+			// The estimate is made on a model of its own, so the table's locks and limits stay; a
+			// locked parameter keeps the value it is locked at.
 			Model.Circuit.Model est = Doc.CreateModel();
 			if (!est.EstimateParameters(well.Readings))
 			{
@@ -299,7 +300,10 @@ namespace lanleRa.Forms
 			}
 			for (int i = 0; i < M.Parameters.Count; i++)
 			{
-				M.Parameters[i].Guess = est.Parameters[i].Value;
+				if (!M.Parameters[i].Locked)
+				{
+					M.Parameters[i].Guess = est.Parameters[i].Value;
+				}
 			}
 			FillParamTable();
 		}

@@ -139,6 +139,9 @@ namespace lanleRa.Forms
 			Dev.SelftestDataLine -= new Device.SelftestLineDel(SelftestLine);
 			Dev.SelftestFinished -= new Device.SelftestFinishedDel(SelftestFinished);
 			Dev.ScanProgress -= new Device.ScanProgressDel(ScanProgress);
+			// Form1 disconnects the instrument before showing this window, so it is connected
+			// again here, as after a firmware update.
+			Dev.GetVersionAndSerial();
 		}
 	}
 }

@@ -102,6 +102,8 @@ namespace lanleRa.Forms
         /// </summary>
         private void SetupReadingsTable()
         {
+            // Unbound first: the grid does not pick up the table's new columns on its own (Mono).
+            dgvReadings.DataSource = null;
             ReadingsTab.Columns.Clear();
             ReadingsTab.Columns.Add("Freq Hz", typeof(string));
             ReadingsTab.Columns.Add("Phase °", typeof(string));
@@ -116,8 +118,6 @@ namespace lanleRa.Forms
                 ReadingsTab.Columns.Add("Sig", typeof(string));
             }
 
-            // Unbound first: the grid does not pick up the table's new columns on its own (Mono).
-            dgvReadings.DataSource = null;
             dgvReadings.DataSource = ReadingsTab;
             foreach (DataGridViewColumn dgc in dgvReadings.Columns) {
                 dgc.ReadOnly = true;

@@ -93,6 +93,12 @@ namespace lanleRa.Tests
 				Assert.Equal(DialogResult.OK, select.DialogResult);
 				Assert.Null(doc.COMPort);
 				Assert.Equal("Analysis Mode", Get<ToolStripStatusLabel>(main, "tsRunning").Text);
+
+				// The status bar shows the sample's settings, not the last document's
+				Doc.Settings.Steps = 3;
+				doc.SettingsChanged();
+				Get<ToolStripMenuItem>(main, "sampleToolStripMenuItem").PerformClick();
+				Assert.Equal("10 per decade", Get<ToolStripStatusLabel>(main, "tsSteps").Text);
 			}
 			finally
 			{

@@ -170,6 +170,13 @@ namespace lanleRa.Tests
 			{
 				doc.COMPort = d.Port;
 				Device dev = new Device(doc);
+				// Closed without a start, the window connects the instrument that Form1 disconnected
+				using (SelfTest f = new SelfTest(dev))
+				{
+					f.Show();
+					f.Close();
+				}
+				Until(() => dev.VersionInfo != null, dev);
 				using (SelfTest f = new SelfTest(dev))
 				{
 					f.Show();

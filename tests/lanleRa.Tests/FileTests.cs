@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using lanleRa;
 using NPOI.HSSF.UserModel;
@@ -79,14 +78,16 @@ namespace lanleRa.Tests
 		{
 			Doc doc = CoreTests.FittedSample();
 			Doc.Settings.Steps = 3;
-			// As Form1.AutoSave writes it: a snapshot of the data alone
+			Doc.Settings.Model = "QQR";
+			// As Form1.AutoSave writes it: a snapshot of the data alone, with no settings entry
 			string file = Path.Combine(Dir, "lanleRa Recovery.tq");
 			doc.Data.Clone().SaveToZip(file);
+			int sweeps = doc.Data.Sweeps.Count;
 
-			Doc loaded = CoreTests.NewDoc();
-			loaded.LoadTQFile(file, false);
-			Assert.Equal(doc.Data.Sweeps.Count, loaded.Data.Sweeps.Count);
+			doc.LoadTQFile(file, false);
+			Assert.Equal(sweeps, doc.Data.Sweeps.Count);
 			Assert.Equal(10, Doc.Settings.Steps);
+			Assert.Equal("CCR", Doc.Settings.Model);
 		}
 
 		[Fact]
@@ -145,24 +146,6 @@ namespace lanleRa.Tests
 			Assert.Empty(doc.Data.Sweeps);
 			Assert.Null(doc.CurrentFilename);
 			Assert.Equal(10, Doc.Settings.Steps);
-		}
-
-		[Fact]
-		public void ATqWithoutSettingsFallsBackToTheDefaults()
-		{
-			Doc doc = CoreTests.FittedSample();
-			Doc.Settings.Model = "QQR";
-			string file = Path.Combine(Dir, "nosettings.tq");
-			doc.SaveTQFile(file, false);
-			using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Update))
-			{
-				zip.GetEntry(TQSettings.ZipEntryName).Delete();
-			}
-
-			doc.LoadTQFile(file, false);
-
-			Assert.Equal("CCR", Doc.Settings.Model);
-			Assert.NotEmpty(doc.Data.Sweeps);
 		}
 	}
 }

@@ -47,7 +47,7 @@ namespace lanleRa.Tests
 		}
 
 		[Fact]
-		public void FitWithALockedGuessUpdatesTheWellAndTheResultsRow()
+		public void FitPinsLockedGuessesFreesTheOthersAndUpdatesTheResultsRow()
 		{
 			Doc doc = CoreTests.FittedSample();
 			Sweep sweep = doc.Data.Sweeps[1];
@@ -58,37 +58,24 @@ namespace lanleRa.Tests
 				Find<WellSelector>(m).SelectedIndex = 2;
 				Row(m, "Rm").Cells["Guess"].Value = "700";
 				Row(m, "Rm").Cells["Lock"].Value = true;
+				// The estimate fills in the guesses of the unlocked parameters only
+				Click(m, "&Estimate");
+				Assert.Equal("700.00", Row(m, "Rm").Cells["Guess"].Value);
+				double cm = sweep.Wells[2].M.Parameters["Cm"].Value;
 				Click(m, "&Fit");
 
-				Assert.Equal(700e3, sweep.Wells[2].M.Parameters["Rm"].Value, 6);
+				Parameter rm = sweep.Wells[2].M.Parameters["Rm"];
+				Assert.True(rm.Locked);
+				Assert.Equal(700e3, rm.Value, 6);
 				Assert.Equal("700.00", Row(m, "Rm").Cells["Fit"].Value);
 				Assert.Equal("700.00", ResultCell(doc, sweep, "Rm3"));
-				Assert.Equal(sweep.Wells[2].M.Parameters["Cm"].FormatValueForTable(), ResultCell(doc, sweep, "Cm3"));
-				Assert.NotEqual(cm1, ResultCell(doc, sweep, "Cm3"));
+				// Cm was free to move from its estimate
+				Parameter fittedCm = sweep.Wells[2].M.Parameters["Cm"];
+				Assert.NotEqual(fittedCm.Guess, fittedCm.Value);
+				Assert.NotEqual(cm, fittedCm.Value);
+				Assert.Equal(fittedCm.FormatValueForTable(), ResultCell(doc, sweep, "Cm3"));
 				// The other wells keep their fits
 				Assert.Equal(cm1, ResultCell(doc, sweep, "Cm1"));
-			}
-		}
-
-		[Fact]
-		public void FitPinsLockedParametersAtTheirGuessAndFreesTheOthers()
-		{
-			Doc doc = CoreTests.FittedSample();
-			Sweep sweep = doc.Data.Sweeps[0];
-			using (Modeller m = new Modeller(doc, sweep, sweep.Wells[0]))
-			{
-				m.Show();
-				double cs = sweep.Wells[0].M.Parameters["Cs"].Guess;
-				Row(m, "Cs").Cells["Lock"].Value = true;
-				Row(m, "Rm").Cells["Guess"].Value = "100";
-				Click(m, "&Fit");
-
-				Parameter fittedCs = sweep.Wells[0].M.Parameters["Cs"];
-				Assert.True(fittedCs.Locked);
-				Assert.Equal(cs, fittedCs.Value);
-				// Rm started from 100 kΩ but was free to move back to about 1 MΩ
-				Assert.InRange(sweep.Wells[0].M.Parameters["Rm"].Value, 0.8e6, 1.3e6);
-				Assert.Equal(100e3, sweep.Wells[0].M.Parameters["Rm"].Guess, 6);
 			}
 		}
 

@@ -52,6 +52,8 @@ namespace lanleRa.Tests
 			Set(f, "txtBetweenStarts", "2");
 			CoreTests.Get<ComboBox>(f, "cbUnits").SelectedItem = Helper.NiceTime.TimeUnits.Hours;
 			CoreTests.Get<CheckBox>(f, "cbInfinite").Checked = true;
+			// The box that "until stopped" disables is not read
+			Set(f, "txtStopAfter", "");
 			CoreTests.Get<CheckBox>(f, "cbSyncSignals").Checked = true;
 			ClickOK(f);
 
@@ -227,7 +229,6 @@ namespace lanleRa.Tests
 		public void DefaultSettingsAreWhatFileNewStartsFrom()
 		{
 			string file = TQSettings.DefaultSettingsFile();
-			byte[] users = File.Exists(file) ? File.ReadAllBytes(file) : null;
 			try
 			{
 				Doc doc = CoreTests.NewDoc();
@@ -252,10 +253,6 @@ namespace lanleRa.Tests
 			finally
 			{
 				File.Delete(file);
-				if (users != null)
-				{
-					File.WriteAllBytes(file, users);
-				}
 			}
 		}
 

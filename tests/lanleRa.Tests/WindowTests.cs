@@ -39,6 +39,9 @@ namespace lanleRa.Tests
 				CoreTests.Get<ToolStripMenuItem>(f, "diagnosticInformationToolStripMenuItem").PerformClick();
 				Assert.Equal(9, readings.Columns.Count);
 				Assert.Equal(s.Wells[2].Readings.Count, readings.Rows.Count);
+				CoreTests.Get<ToolStripMenuItem>(f, "diagnosticInformationToolStripMenuItem").PerformClick();
+				Assert.Equal(3, readings.Columns.Count);
+				Assert.Equal(s.Wells[2].Readings.Count, readings.Rows.Count);
 			}
 		}
 
@@ -120,6 +123,9 @@ namespace lanleRa.Tests
 				Doc.Settings.SetShowMeasurement(doc.AllMeasurements.First(m => m.Name == "Cm"), TQSettings.GTD.DVM, true);
 				doc.ParamsChanged();
 				Assert.Equal(3, d.Values.GetLength(1));
+				// As Form1 shows the selected sweep again when the results table is rebuilt, here
+				// with the background fitter done first
+				doc.NewResultsTab += () => { CoreTests.FitAll(doc); f.ShowSweep(s, false); };
 				Doc.Settings.Model = "QQR";
 				doc.ModelChanged();
 				CoreTests.FitAll(doc);
