@@ -200,19 +200,18 @@ namespace System.Windows.Forms.DataVisualization.Charting {
 			float[] w= new float[items.Count];
 			for(int i= 0; i<items.Count; i++)
 				w[i]= 26+g.MeasureString(items[i].Text, Font).Width+8;
-			bool side= l.Docking==Docking.Left || l.Docking==Docking.Right;
-			if(side || l.LegendStyle==LegendStyle.Column) {
+			if(l.Docking==Docking.Right) {
 				// One item per line.
 				float width= 0;
 				foreach(float x in w)
 					width= Math.Max(width, x);
 				width= Math.Min(width, rest.Width/2);
 				float height= items.Count*h;
-				float left= l.Docking==Docking.Right ? rest.Right-width : l.Docking==Docking.Left ? rest.Left : Align(l.Alignment, rest.Left, rest.Width, width);
-				float top= !side ? (l.Docking==Docking.Top ? rest.Top : rest.Bottom-height-2) : Align(l.Alignment, rest.Top, rest.Height, height);
+				float left= rest.Right-width;
+				float top= Align(l.Alignment, rest.Top, rest.Height, height);
 				for(int i= 0; i<items.Count; i++)
 					items[i].Box= new RectangleF(left, top+i*h, width, h);
-				rest= Shrink(rest, l.Docking, side ? width : height+2);
+				rest= Shrink(rest, l.Docking, width);
 			} else {
 				// Items flow in rows, each row aligned as the legend says.
 				List<List<int>> rows= new List<List<int>> { new List<int>() };
@@ -226,7 +225,7 @@ namespace System.Windows.Forms.DataVisualization.Charting {
 					used+= w[i];
 				}
 				float height= rows.Count*h;
-				float top= l.Docking==Docking.Top ? rest.Top+2 : rest.Bottom-height-2;
+				float top= rest.Bottom-height-2;
 				for(int r= 0; r<rows.Count; r++) {
 					float rowWidth= 0;
 					foreach(int i in rows[r])
@@ -248,11 +247,9 @@ namespace System.Windows.Forms.DataVisualization.Charting {
 		}
 
 		static RectangleF Shrink(RectangleF r, Docking d, float by) {
-			by= Math.Min(by, d==Docking.Left || d==Docking.Right ? r.Width : r.Height);
+			by= Math.Min(by, d==Docking.Right ? r.Width : r.Height);
 			switch(d) {
-			case Docking.Top: return new RectangleF(r.X, r.Y+by, r.Width, r.Height-by);
 			case Docking.Bottom: return new RectangleF(r.X, r.Y, r.Width, r.Height-by);
-			case Docking.Left: return new RectangleF(r.X+by, r.Y, r.Width-by, r.Height);
 			default: return new RectangleF(r.X, r.Y, r.Width-by, r.Height);
 			}
 		}

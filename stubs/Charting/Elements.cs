@@ -16,8 +16,8 @@ namespace System.Windows.Forms.DataVisualization.Charting {
 	public enum IntervalAutoMode { FixedCount, VariableCount }
 	[Flags] public enum AreaAlignmentStyles { None = 0, PlotPosition = 1, AxesView = 2 }
 	[Flags] public enum AreaAlignmentOrientations { None = 0, Vertical = 1 }
-	public enum Docking { Top, Right, Bottom, Left }
-	public enum LegendStyle { Table, Row, Column }
+	public enum Docking { Right, Bottom }
+	public enum LegendStyle { Table, Row }
 	public enum LegendImageStyle { Rectangle }
 	public enum ChartValueType { Auto, Int32 }
 	public enum ChartImageFormat { Png, EmfDual }
@@ -42,11 +42,6 @@ namespace System.Windows.Forms.DataVisualization.Charting {
 		protected override void InsertItem(int index, T item) {
 			attach?.Invoke(item, Count);
 			base.InsertItem(index, item);
-			chart()?.Invalidate();
-		}
-		protected override void SetItem(int index, T item) {
-			attach?.Invoke(item, Count);
-			base.SetItem(index, item);
 			chart()?.Invalidate();
 		}
 		protected override void RemoveItem(int index) {

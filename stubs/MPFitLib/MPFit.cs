@@ -7,17 +7,17 @@ namespace MPFitLib
 	public static class MPFit
 	{
 		// Success codes (> 0).
-		public const int StatusChiConverged = 1;	// chi-square change within ftol (or chi-square 0)
-		public const int StatusParConverged = 2;	// step within xtol
-		public const int StatusBothConverged = 3;	// both of the above
-		public const int StatusOrthogonal = 4;		// gradient within gtol, or every free parameter held at a bound
-		public const int StatusMaxIter = 5;		// maxiter or maxfev reached; also maxiter 0 and no free parameters
-		public const int StatusNoProgress = 6;		// no step lowers the chi-square any more
+		const int StatusChiConverged = 1;	// chi-square change within ftol (or chi-square 0)
+		const int StatusParConverged = 2;	// step within xtol
+		const int StatusBothConverged = 3;	// both of the above
+		const int StatusOrthogonal = 4;		// gradient within gtol, or every free parameter held at a bound
+		const int StatusMaxIter = 5;		// maxiter reached; also maxiter 0 and no free parameters
+		const int StatusNoProgress = 6;		// no step lowers the chi-square any more
 		// Error codes (<= 0); the parameters are then left as given.
-		public const int ErrInput = -1;			// null function or arrays, m or npar not positive, non-finite start
-		public const int ErrFunction = -2;		// the user function returned a negative value
-		public const int ErrStartNotFinite = -3;	// residuals at the start are NaN or infinite
-		public const int ErrBounds = -4;		// a lower limit above its upper limit
+		const int ErrInput = -1;			// null function or arrays, m or npar not positive, non-finite start
+		const int ErrFunction = -2;		// the user function returned a negative value
+		const int ErrStartNotFinite = -3;	// residuals at the start are NaN or infinite
+		const int ErrBounds = -4;		// a lower limit above its upper limit
 
 		const double MaxLambda = 1e16;
 
@@ -29,10 +29,9 @@ namespace MPFitLib
 		public static int Solve(mp_func func, int m, int npar, double[] p, mp_par[] pars, mp_config config, object vars, ref mp_result result)
 		{
 			if (result == null) result = new mp_result(npar);
-			result.status = Check(func, m, npar, p, pars, out double[] lo, out double[] hi, out int[] free);
-			if (result.status != 0) return result.status;
-			result.status = Run(func, m, npar, p, lo, hi, free, config ?? new mp_config(), vars, result);
-			return result.status;
+			int status = Check(func, m, npar, p, pars, out double[] lo, out double[] hi, out int[] free);
+			if (status != 0) return status;
+			return Run(func, m, npar, p, lo, hi, free, config ?? new mp_config(), vars, result);
 		}
 
 		// Validates the input and turns the controls into bounds and a list of free parameters.
@@ -64,16 +63,14 @@ namespace MPFitLib
 		static int Run(mp_func func, int m, int npar, double[] p, double[] lo, double[] hi, int[] free, mp_config cfg, object vars, mp_result result)
 		{
 			int nfree = free.Length;
-			double ftol = cfg.ftol > 0 ? cfg.ftol : 1e-10, xtol = cfg.xtol > 0 ? cfg.xtol : 1e-10, gtol = cfg.gtol > 0 ? cfg.gtol : 1e-10;
+			const double ftol = 1e-10, xtol = 1e-10, gtol = 1e-10;
 			int maxiter = cfg.maxiter < 0 ? 200 : cfg.maxiter;
-			double relStep = Math.Sqrt(Math.Max(cfg.epsfcn, 2.2204460492503131e-16));
-			int nfev = 0;
+			double relStep = Math.Sqrt(2.2204460492503131e-16);
 			bool aborted = false;
 
 			// Calls the user function; false when it aborted.
 			bool Eval(double[] x, double[] f)
 			{
-				nfev++;
 				if (func(x, f, null, vars) < 0) aborted = true;
 				return !aborted;
 			}
@@ -86,7 +83,6 @@ namespace MPFitLib
 			if (!Eval(x, f)) return ErrFunction;
 			double chi2 = SumSq(f);
 			if (double.IsNaN(chi2) || double.IsInfinity(chi2)) return ErrStartNotFinite;
-			result.orignorm = chi2;
 
 			var jac = new double[nfree][];
 			for (int k = 0; k < nfree; k++) jac[k] = new double[m];
@@ -211,11 +207,9 @@ namespace MPFitLib
 						if (xconv) status = StatusParConverged;
 						else if (lambda > MaxLambda) status = StatusNoProgress;
 					}
-					if (status == 0 && cfg.maxfev > 0 && nfev >= cfg.maxfev) status = StatusMaxIter;
 				}
 				if (status > 0) break;
 				status = StatusMaxIter;
-				if (cfg.maxfev > 0 && nfev >= cfg.maxfev) break;
 			}
 
 			// Covariance from the Jacobian at the best point, then a last call there so the caller's
@@ -227,9 +221,6 @@ namespace MPFitLib
 			if (!Eval(p, f)) return ErrFunction;
 
 			result.bestnorm = SumSq(f);
-			result.niter = iter;
-			result.nfev = nfev;
-			result.nfree = nfree;
 			if (result.resid != null && result.resid.Length >= m) Array.Copy(f, result.resid, m);
 			if (result.xerror == null || result.xerror.Length < npar) result.xerror = new double[npar];
 			Array.Clear(result.xerror, 0, result.xerror.Length);

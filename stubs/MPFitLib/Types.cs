@@ -22,23 +22,12 @@ namespace MPFitLib
 	}
 
 	/// <summary>
-	/// Solver settings; a null configuration means these defaults. Tolerances that are not positive
-	/// fall back to the defaults.
+	/// Solver settings; a null configuration means these defaults.
 	/// </summary>
 	public class mp_config
 	{
-		/// <summary>Stop when a step lowers the chi-square, actually and as predicted, by at most this fraction.</summary>
-		public double ftol = 1e-10;
-		/// <summary>Stop when a step is at most this fraction of the (scaled) parameter vector.</summary>
-		public double xtol = 1e-10;
-		/// <summary>Stop when the residuals are orthogonal to every free Jacobian column within this cosine.</summary>
-		public double gtol = 1e-10;
-		/// <summary>Relative error of the function values; the finite-difference step is sqrt(epsfcn)·|p|.</summary>
-		public double epsfcn = 2.2204460492503131e-16;
 		/// <summary>Iteration limit; 0 evaluates the start only (errors without moving), negative means the default.</summary>
 		public int maxiter = 200;
-		/// <summary>Limit of user function calls; 0 or less means no limit.</summary>
-		public int maxfev = 0;
 	}
 
 	/// <summary>Outcome of MPFit.Solve.</summary>
@@ -46,14 +35,6 @@ namespace MPFitLib
 	{
 		/// <summary>Chi-square (sum of squared residuals) at the best parameters.</summary>
 		public double bestnorm;
-		/// <summary>Chi-square at the starting parameters.</summary>
-		public double orignorm;
-		public int niter;
-		public int nfev;
-		/// <summary>Number of parameters that were free to vary.</summary>
-		public int nfree;
-		/// <summary>The value Solve returned.</summary>
-		public int status;
 		/// <summary>Residuals at the best parameters; filled when given with at least m elements.</summary>
 		public double[] resid;
 		/// <summary>One-sigma errors, sqrt of the covariance diagonal (0 for fixed parameters).</summary>

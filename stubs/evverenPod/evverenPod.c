@@ -18,7 +18,7 @@
  *	the line typed so far.
  *	version			Version <details> / Serial <text>
  *	settle|sweeptime <s>, amp|offset <mV>, f <Hz>, ag|correct on|off,
- *	g|gain [*|well] <n>, col <1..12>|done	set state, answer nothing
+ *	g|gain [*] <n>, col <1..12>|done	set state, answer nothing
  *	sweep f1 ... fn		SWEEP lines (8 per frequency), then SWEEPDONE; an empty
  *				line (CR LF) received meanwhile aborts it (other lines
  *				wait their turn)
@@ -27,17 +27,12 @@
  *	dumpwave		WAVE lines, one per well
  *	selftest <kOhms> [q]	TEST / TESTPROGRESS lines, then TESTFINISHED
  *	_firmware32		binary firmware upload (see firmware_upload())
- *	status, help		for a person at a terminal
  *
  * Environment:
  *	EVVERENPOD_VERSION	details after "Version " (default "evverenPod 17 2.3.1")
- *	EVVERENPOD_SERIAL	text after "Serial " (default "EVP231-0417")
  *	EVVERENPOD_TIME_SCALE	pacing factor for sweeps and self-tests (default 1, 0 = none)
- *	EVVERENPOD_NOISE	noise factor (default 1, 0 = exact values)
- *	EVVERENPOD_SEED		noise seed (default 12345)
  *	EVVERENPOD_IMAGE_CRC_FILE	after an upload, the CRC-32 of the received image
  *				(bytes 8..end, as HEXProgram computes it) as 8 hex digits
- *	EVVERENPOD_IMAGE_FILE	after an upload, the received image itself
  * Log messages go to stderr.
  */
 
@@ -116,7 +111,6 @@ static struct {
 static const char *version_details = "evverenPod 17 2.3.1";
 static const char *serial_text = "EVP231-0417";
 static double time_scale = 1.0;
-static double noise_scale = 1.0;
 
 static void reset_state(void)
 {
@@ -261,10 +255,7 @@ static int read_line(char *line, size_t size)
 		}
 		if (c == 0x1b)			/* ESC: cancel the line */
 			len = 0;
-		else if (c == 0x08 || c == 0x7f) {	/* backspace */
-			if (len > 0)
-				len--;
-		} else if (c == '\t' || c >= 0x20) {
+		else if (c == '\t' || c >= 0x20) {
 			if (len < size - 1)
 				line[len++] = (char)(c == '\t' ? ' ' : c);
 			else
@@ -364,7 +355,7 @@ static double gauss(void)
 
 	if (u < 1e-300)
 		u = 1e-300;
-	return sqrt(-2 * log(u)) * cos(2 * M_PI * v) * noise_scale;
+	return sqrt(-2 * log(u)) * cos(2 * M_PI * v);
 }
 
 /* ---------------------------------------------------------------- the wells */
@@ -557,35 +548,22 @@ static void cmd_version(void)
 static void cmd_gain(int argc, char **argv)
 {
 	double v;
-	int i, first = 0, last = WELLS - 1;
+	int i;
 	const char *val;
 
-	if (argc == 1) {
-		char buf[128];
-		int n = 0;
-		for (i = 0; i < WELLS; i++)
-			n += snprintf(buf + n, sizeof buf - n, " %d", st.gain[i]);
-		say("gain%s%s", buf, st.autogain ? " (auto gain on)" : "");
-		return;
-	}
 	if (argc == 2)
 		val = argv[1];
-	else {
+	else if (argc > 2 && !strcmp(argv[1], "*"))
 		val = argv[2];
-		if (strcmp(argv[1], "*")) {
-			double w;
-			if (!parse_number(argv[1], 1, WELLS, &w) || w != floor(w)) {
-				say("ERROR: well must be * or 1..%d", WELLS);
-				return;
-			}
-			first = last = (int)w - 1;
-		}
+	else {
+		say("ERROR: usage: g|gain [*] <n>");
+		return;
 	}
 	if (!parse_number(val, 1, 1000, &v) || v != floor(v)) {
 		say("ERROR: gain must be 1..1000");
 		return;
 	}
-	for (i = first; i <= last; i++)
+	for (i = 0; i < WELLS; i++)
 		st.gain[i] = (int)v;
 }
 
@@ -769,33 +747,12 @@ static void cmd_col(int argc, char **argv)
 {
 	double v;
 
-	if (argc < 2) {
-		if (st.col)
-			say("col %d", st.col);
-		else
-			say("col done");
-	} else if (!strcasecmp(argv[1], "done"))
+	if (argc > 1 && !strcasecmp(argv[1], "done"))
 		st.col = 0;
-	else if (parse_number(argv[1], 1, 12, &v) && v == floor(v))
+	else if (argc > 1 && parse_number(argv[1], 1, 12, &v) && v == floor(v))
 		st.col = (int)v;
 	else
 		say("ERROR: col takes 1..12 or done");
-}
-
-static void cmd_status(void)
-{
-	say("settle %g s, sweeptime %g s, offset %g mV, amp %g mV, f %g Hz",
-		st.settle, st.sweeptime, st.offset, st.amp, st.f);
-	say("ag %s, correct %s, col %d", st.autogain ? "on" : "off", st.correct ? "on" : "off", st.col);
-	cmd_gain(1, NULL);
-}
-
-static void cmd_help(void)
-{
-	say("commands: version, settle <s>, sweeptime <s>, offset <mV>, amp <mV>, f <Hz>,");
-	say("  ag on|off, correct on|off, g|gain [*|well] <n>, col <1..12>|done,");
-	say("  sweep <f1> ... <fn>, r, offsetnow, dumpwave, selftest <kOhms> [q],");
-	say("  _firmware32, status, help");
 }
 
 /* ---------------------------------------------------------------- firmware upload */
@@ -942,8 +899,6 @@ static void firmware_upload(void)
 				snprintf(hex, sizeof hex, "%08X\n", crc);
 				write_file(getenv("EVVERENPOD_IMAGE_CRC_FILE"), hex, strlen(hex));
 			}
-			if (getenv("EVVERENPOD_IMAGE_FILE"))
-				write_file(getenv("EVVERENPOD_IMAGE_FILE"), img, len);
 			if (crc != stored) {
 				snprintf(msg, sizeof msg, "CRC mismatch: image says %08X, received %08X",
 					stored, crc);
@@ -991,9 +946,7 @@ static void run_command(char *line)
 #define IS(name)	(!strcasecmp(argv[0], name))
 #define SET_NUMBER(var, lo, hi, unit) \
 	do { \
-		if (argc < 2) \
-			say("%s %g %s", argv[0], var, unit); \
-		else if (parse_number(argv[1], lo, hi, &v)) \
+		if (argc > 1 && parse_number(argv[1], lo, hi, &v)) \
 			var = v; \
 		else \
 			say("ERROR: %s takes %g..%g %s", argv[0], (double)(lo), (double)(hi), unit); \
@@ -1013,9 +966,7 @@ static void run_command(char *line)
 		SET_NUMBER(st.f, 0, 200000, "Hz");
 	else if (IS("ag") || IS("correct")) {
 		int *flag = IS("ag") ? &st.autogain : &st.correct;
-		if (argc < 2)
-			say("%s %s", argv[0], *flag ? "on" : "off");
-		else if (!parse_onoff(argv[1], flag))
+		if (argc < 2 || !parse_onoff(argv[1], flag))
 			say("ERROR: %s takes on or off", argv[0]);
 	} else if (IS("g") || IS("gain"))
 		cmd_gain(argc, argv);
@@ -1033,10 +984,6 @@ static void run_command(char *line)
 		cmd_selftest(argc, argv);
 	else if (IS("_firmware32"))
 		firmware_upload();
-	else if (IS("status"))
-		cmd_status();
-	else if (IS("help") || IS("?"))
-		cmd_help();
 	else
 		say("ERROR: unknown command '%s'", argv[0]);
 #undef IS
@@ -1069,11 +1016,7 @@ int main(void)
 	signal(SIGPIPE, SIG_IGN);
 	if (getenv("EVVERENPOD_VERSION"))
 		version_details = getenv("EVVERENPOD_VERSION");
-	if (getenv("EVVERENPOD_SERIAL"))
-		serial_text = getenv("EVVERENPOD_SERIAL");
 	time_scale = env_number("EVVERENPOD_TIME_SCALE", 1);
-	noise_scale = env_number("EVVERENPOD_NOISE", 1);
-	rng_state = (uint64_t)env_number("EVVERENPOD_SEED", 12345) | 1;
 	reset_state();
 
 	/* On a terminal, take bytes as they come (the upload is binary); Ctrl-C still works. */

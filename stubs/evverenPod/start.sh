@@ -16,8 +16,8 @@
 #   /dev/ttyUSB77
 #   export LD_PRELOAD=/work/main/stubs/evverenPod/build/libptyioctl.so
 #   # stop: /work/main/stubs/evverenPod/start.sh stop 77   (socat pid 1234)
-# The EVVERENPOD_* variables of evverenPod.c (version, pacing, noise, the uploaded image's
-# CRC file) are passed on to the instrument. Its log is build/ttyUSB<n>.log.
+# The EVVERENPOD_* variables of evverenPod.c (version, pacing, the uploaded image's CRC
+# file) are passed on to the instrument. Its log is build/ttyUSB<n>.log.
 
 set -euo pipefail
 
