@@ -546,7 +546,14 @@ namespace lanleRa
 					SyncPort = null;
 				}
 
-				SerialPort.Write("\r\n");
+				try
+				{
+					SerialPort.Write("\r\n");
+				}
+				catch (Exception e) when (e is System.IO.IOException || e is TimeoutException)
+				{
+					// A port that fails is closed by Disconnect.
+				}
 				Scanning = false;
 				Thread.Sleep(100);
 				EnterBiasMode();
@@ -818,6 +825,13 @@ namespace lanleRa
 			{
 
 			}
+			catch (Exception e) when (e is System.IO.IOException || e is TimeoutException)
+			{
+				// A port that fails (the instrument unplugged) is reported as an instrument that
+				// does not answer.
+				Logger.Log("SenderThread: " + e.Message);
+				PromptWarning = true;
+			}
 
 		}
 
@@ -965,8 +979,7 @@ namespace lanleRa
 				PromptTimeout();
 			}
 
-			// A port that fails (the instrument unplugged) leaves the lines unanswered, and the
-			// sender's wait for the prompt reports it.
+			// A port that fails (the instrument unplugged) is reported by the sender.
 			try
 			{
 				if (SerialPort.IsOpen && SerialPort.BytesToRead > 0) serialPort1_DataReceived(SerialPort, null);

@@ -1738,8 +1738,8 @@ namespace lanleRa.Forms {
 		}
 
 		private void Form1_Shown(object sender, EventArgs e) {
-			// Under Mono the grid has no columns until the form is shown, so the table is set up
-			// again now that it has them.
+			// Under Mono the grid makes its columns afresh when the form is shown, so the table
+			// is set up again now.
 			SetupResultsTable();
 
 			DeviceSelect f = new DeviceSelect(Doc);

@@ -104,6 +104,22 @@ namespace lanleRa.Tests
 		}
 
 		[Fact]
+		public void AnUnpluggedInstrumentIsReportedAsOneThatDoesNotAnswer()
+		{
+			Doc doc = CoreTests.NewDoc();
+			Device dev;
+			using (DeviceStandIn standIn = new DeviceStandIn())
+			{
+				dev = Connect(doc, standIn);
+			}
+			// As Form1.PromptTimeout: stop, disconnect and tell the user
+			bool reported = false;
+			dev.PromptTimeout += () => { dev.AbortOperation(); dev.Disconnect(); reported = true; };
+			dev.SetFrequency(100);
+			Pump(dev, () => reported);
+		}
+
+		[Fact]
 		public void DoScanRefusesMoreThan64Steps()
 		{
 			using (DeviceStandIn standIn = new DeviceStandIn())
