@@ -294,15 +294,15 @@ namespace lanleRa
 
 			s = bits[19];
 
-			if (!int.TryParse(bits[1], out well)) return;
-			if (!double.TryParse(bits[2], out f)) return;
-			if (!double.TryParse(bits[4], out appliedmV)) return;
-			if (!double.TryParse(bits[7], out phaseDeg)) return;
-			if (!double.TryParse(bits[9], out Z)) return;
-			if (!int.TryParse(bits[11], out gain)) return;
-			if (!double.TryParse(bits[13], out snrdB)) return;
-			if (!double.TryParse(bits[15], out sigPct)) return;
-			if (!double.TryParse(bits[17], out offsetPct)) return;
+			if (!int.TryParse(bits[1], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out well)) return;
+			if (!double.TryParse(bits[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f)) return;
+			if (!double.TryParse(bits[4], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out appliedmV)) return;
+			if (!double.TryParse(bits[7], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out phaseDeg)) return;
+			if (!double.TryParse(bits[9], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out Z)) return;
+			if (!int.TryParse(bits[11], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out gain)) return;
+			if (!double.TryParse(bits[13], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out snrdB)) return;
+			if (!double.TryParse(bits[15], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out sigPct)) return;
+			if (!double.TryParse(bits[17], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out offsetPct)) return;
 
 			ResultLine(well, f, appliedmV, Z, phaseDeg, gain, snrdB, sigPct, offsetPct, s);
 
@@ -328,27 +328,27 @@ namespace lanleRa
 			int channel, phaseshift, step;
 			double fs, tA, tB, pres, phasedeg, ares, mag, applied, pad, last6mark;
 
-			if (!int.TryParse(bits[2], out channel)) return;
-			if (!int.TryParse(bits[index + 2], out phaseshift)) return;
+			if (!int.TryParse(bits[2], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out channel)) return;
+			if (!int.TryParse(bits[index + 2], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out phaseshift)) return;
 
-			if (!double.TryParse(bits[index + 4], out fs)) return;
-			if (!double.TryParse(bits[index + 6], out tA)) return;
-			if (!double.TryParse(bits[index + 8], out tB)) return;
-			if (!double.TryParse(bits[index + 10], out pres)) return;
-			if (!double.TryParse(bits[index + 12], out phasedeg)) return;
-			if (!double.TryParse(bits[index + 14], out ares)) return;
-			if (!double.TryParse(bits[index + 16], out mag)) return;
-			if (!int.TryParse(bits[index + 18], out step)) return;
-			if (!double.TryParse(bits[index + 20], out applied)) return;
-			if (!double.TryParse(bits[index + 22], out pad)) return;
-			if (!double.TryParse(bits[index + 24], out last6mark)) return;
+			if (!double.TryParse(bits[index + 4], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out fs)) return;
+			if (!double.TryParse(bits[index + 6], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tA)) return;
+			if (!double.TryParse(bits[index + 8], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tB)) return;
+			if (!double.TryParse(bits[index + 10], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pres)) return;
+			if (!double.TryParse(bits[index + 12], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out phasedeg)) return;
+			if (!double.TryParse(bits[index + 14], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out ares)) return;
+			if (!double.TryParse(bits[index + 16], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out mag)) return;
+			if (!int.TryParse(bits[index + 18], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out step)) return;
+			if (!double.TryParse(bits[index + 20], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out applied)) return;
+			if (!double.TryParse(bits[index + 22], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pad)) return;
+			if (!double.TryParse(bits[index + 24], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out last6mark)) return;
 
 			// The sample count is the number of fields between the header and the marker.
 			int npoints = index - 5;
 			double[] data = new double[npoints];
 			for (int i = 5; i < 5 + npoints; i++)
 			{
-				if (!double.TryParse(bits[i], out data[i - 5]))
+				if (!double.TryParse(bits[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out data[i - 5]))
 				{
 					return;
 				}
@@ -404,8 +404,8 @@ namespace lanleRa
 				int.TryParse(bits[1], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out well) &&
 				double.TryParse(bits[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out freq) &&
 				double.TryParse(bits[4], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out appliedmV) &&
-				double.TryParse(bits[7], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out Zmag) &&
-				double.TryParse(bits[9], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out phaseDeg) &&
+				double.TryParse(bits[7], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out phaseDeg) &&
+				double.TryParse(bits[9], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out Zmag) &&
 				int.TryParse(bits[11], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out gain) &&
 				double.TryParse(bits[13], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out SNRdB) &&
 				double.TryParse(bits[15], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out sigPct) &&
@@ -445,7 +445,7 @@ namespace lanleRa
 				new TPDataPoint
 				{
 					F = freq,
-					Measured = Complex.FromPolarDegZ(Zmag, phaseDeg),
+					Measured = Complex.FromPolarDegZ(phaseDeg, Zmag),
 					AppliedmV = appliedmV,
 					DCOffsetPct = offsetPct,
 					Gain = gain,
@@ -518,9 +518,8 @@ namespace lanleRa
 			double diff = from - f;
 			if (Math.Abs(diff) > tol) return f;
 
-			// When f sits exactly on the harmonic, diff is 0 and Sign returns 0, so f is set to
-			// the harmonic itself rather than moved.
-			int s = Math.Sign(diff);
+			// When f sits exactly on the harmonic, diff is 0 and f moves below it.
+			int s = diff > 0 ? 1 : -1;
 
 			return from + tol * s;
 		}
@@ -640,6 +639,12 @@ namespace lanleRa
 
 			if (wells == null)
 			{
+				// The sync signal raised above goes down again, as AbortOperation does.
+				if (SyncPort != null)
+				{
+					SyncPort.Close();
+					SyncPort = null;
+				}
 				LastError = "No wells selected in configuration";
 				Logger.Log(LastError);
 				return false;

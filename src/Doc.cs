@@ -164,6 +164,7 @@ namespace lanleRa
             NewResultsTab += Nothing;
             NewResultAdded += Nothing;
             NotesChanged += Nothing;
+            FilenameChanged += Nothing;
             CreateNewSettings();
             RecalculateAndRefill(true);
         }

@@ -233,9 +233,8 @@ namespace lanleRa
 			{
 				f.WriteLine("Exported from data file " + Doc.CurrentFilename);
 				f.WriteLine();
-				// The notes are normalised to CRLF line breaks. A "\r\n" that was already present
-				// becomes "\r\r\n".
-				f.WriteLine(Doc.Data.Notes.Replace("\n", "\r\n").Trim());
+				// The notes are normalised to CRLF line breaks, whether they hold LF or CRLF.
+				f.WriteLine(Doc.Data.Notes.Replace("\r\n", "\n").Replace("\n", "\r\n").Trim());
 				f.WriteLine();
 				ExportTextToStream(f, sep, null);
 			}
@@ -531,7 +530,7 @@ namespace lanleRa
 			{
 				f.WriteLine("Exported from data file " + Doc.CurrentFilename);
 				f.WriteLine();
-				f.WriteLine(Doc.Data.Notes.Replace("\n", "\r\n").Trim());
+				f.WriteLine(Doc.Data.Notes.Replace("\r\n", "\n").Replace("\n", "\r\n").Trim());
 				f.WriteLine();
 
 				List<Object> headers = RawExportHeaderRow(onlyWell);

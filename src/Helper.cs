@@ -35,9 +35,10 @@ namespace lanleRa
 
         public static float DPI(Control c)
         {
-            Graphics g = c.CreateGraphics();
-            
-            return g.DpiX;
+            using (Graphics g = c.CreateGraphics())
+            {
+                return g.DpiX;
+            }
         }
 
         /// <summary>
@@ -260,6 +261,7 @@ namespace lanleRa
 
                 if (ok)
                     return TestFont;
+                TestFont.Dispose();
             }
 
             // When no size fits, returns either the caller's font or a new font at MinFontSize.

@@ -11,10 +11,10 @@ namespace lanleRa
     {
 
         /// <summary>
-        /// Also serves as the lock object; every writer checks it for null because it is nulled on
-        /// close.
+        /// Nulled on close, so every writer checks it for null inside the lock.
         /// </summary>
         static StreamWriter F;
+        static readonly object FLock = new object();
         static bool Done = true;
 
         /// <summary>
@@ -31,9 +31,12 @@ namespace lanleRa
                 {
                     break;
                 }
-                lock (F)
+                lock (FLock)
                 {
-                    F.Flush();
+                    if (F != null)
+                    {
+                        F.Flush();
+                    }
                 }// lock
             }// forever
         }// Flusher
@@ -122,13 +125,13 @@ namespace lanleRa
                 // The single space added below still separates the empty stamp from the text.
                 stamp = ""; // minor space
             }// if
-            if (F != null)
+            lock (FLock)
             {
-                lock (F)
+                if (F != null)
                 {
                     F.WriteLine(stamp + " " + line);
-                }// lock
-            }// if
+                }// if
+            }// lock
         }// Log
 
         public static void Log(string line)
@@ -141,18 +144,17 @@ namespace lanleRa
         /// </summary>
         public static void Close()
         {
-            if (F != null)
+            lock (FLock)
             {
-                lock (F)
+                if (F != null)
                 {
-                    // Set inside the lock so a flush already waiting on it sees the writer closed
-                    // only after this block.
+                    // Set inside the lock, with F cleared, so a flush or log waiting on it finds
+                    // no writer after this block.
                     Done = true;
                     F.Close();
+                    F = null;
                 }
-                // Cleared outside the lock; later Log calls then return without writing.
-                F = null;
-            }// if
+            }// lock
         }// Close
     }// Log
 }// namespace

@@ -24,6 +24,7 @@ namespace lanleRa
 			bool wasEmpty = reader.IsEmptyElement;
 			reader.Read();
 			if (wasEmpty) return;
+			reader.MoveToContent();
 
 			while (reader.NodeType != System.Xml.XmlNodeType.EndElement)
 			{

@@ -100,7 +100,7 @@ namespace lanleRa.Charts {
 			Series NyquistFit= new Series() {
 				ChartArea= "Nyquist"+WellNum,
 				ChartType= SeriesChartType.FastLine,
-				BorderDashStyle= Doc.Settings.BodePointsAndLines ? ChartDashStyle.Solid : ChartDashStyle.Dot,
+				BorderDashStyle= Doc.Settings.NyquistPointsAndLines ? ChartDashStyle.Solid : ChartDashStyle.Dot,
 				IsVisibleInLegend= false,
 				Color= Doc.Settings.NyquistPointsAndLines ? Color.Blue : Color.RoyalBlue,
 				Name= "FitRealImag"+WellNum,
@@ -181,13 +181,15 @@ namespace lanleRa.Charts {
 				// frequency, and the rectangle spans the full phase axis height.
 				PointF tl= ChartPosToPixels(new PointF((float)Math.Log(x.Minimum, 10), (float)y2.Maximum), e);
 				PointF br= ChartPosToPixels(new PointF((float)Math.Log(fMin, 10), (float)y2.Minimum), e);
-				e.ChartGraphics.Graphics.FillRectangle(new SolidBrush(c), tl.X, tl.Y, br.X-tl.X, br.Y-tl.Y);
+				using(SolidBrush b= new SolidBrush(c))
+					e.ChartGraphics.Graphics.FillRectangle(b, tl.X, tl.Y, br.X-tl.X, br.Y-tl.Y);
 			}
 			if(Doc.Settings.AnalyseMax) {
 				double fMax= Doc.Settings.AnalyseFMax;
 				PointF tl= ChartPosToPixels(new PointF((float)Math.Log(fMax, 10), (float)y2.Maximum), e);
 				PointF br= ChartPosToPixels(new PointF((float)Math.Log(x.Maximum, 10), (float)y2.Minimum), e);
-				e.ChartGraphics.Graphics.FillRectangle(new SolidBrush(c), tl.X, tl.Y, br.X-tl.X, br.Y-tl.Y);
+				using(SolidBrush b= new SolidBrush(c))
+					e.ChartGraphics.Graphics.FillRectangle(b, tl.X, tl.Y, br.X-tl.X, br.Y-tl.Y);
 			}
 		}
 
@@ -220,17 +222,15 @@ namespace lanleRa.Charts {
 						if(!Doc.Settings.NyquistLogarithmic || (d.Measured.Re>0 && d.Measured.Im>0)) {
 							double x= d.Measured.Re/(Doc.Settings.NyquistLogarithmic?1:1000);
 							double y= d.Measured.Im/(Doc.Settings.NyquistLogarithmic?1:1000);
-							if(x>0.0 && y>0.0) {
-								// Points outside the analysed frequency range are still plotted,
-								// but in the grey ignored series.
-								if(Doc.Settings.AnalyseFrequency(d.F)) {
-									chart1.Series["RealImag"+WellNum].Points.Add(new DataPoint(x, y));
-								} else {
-									chart1.Series["RealImagIgnored"+WellNum].Points.Add(new DataPoint(x, y));
-								}
-								minRe.Value(x);
-								minIm.Value(y);
+							// Points outside the analysed frequency range are still plotted, but
+							// in the grey ignored series.
+							if(Doc.Settings.AnalyseFrequency(d.F)) {
+								chart1.Series["RealImag"+WellNum].Points.Add(new DataPoint(x, y));
+							} else {
+								chart1.Series["RealImagIgnored"+WellNum].Points.Add(new DataPoint(x, y));
 							}
+							minRe.Value(x);
+							minIm.Value(y);
 						}
 					} else {
 						chart1.Series["θ"+WellNum].Points.Add(new DataPoint(d.F, 0) { IsEmpty= true });
@@ -328,13 +328,13 @@ namespace lanleRa.Charts {
 				if(Doc.Settings.NyquistAuto) {
 					if(minRe.Min<0.0) {
 						// Negative minima (in kΩ) are padded by 1.9 and rounded out to a decade,
-						// e.g. -300 Ω gives -0.57 and then -1 kΩ.
-						xMin= -Math.Pow(10, Math.Ceiling(Math.Log10(-minRe.Min*0.001*1.9)));
+						// e.g. -0.3 kΩ gives -0.57 and then -1 kΩ.
+						xMin= -Math.Pow(10, Math.Ceiling(Math.Log10(-minRe.Min*1.9)));
 					} else {
 						xMin= 0.0;
 					}
 					if(minIm.Min<0.0) {
-						yMin= -Math.Pow(10, Math.Ceiling(Math.Log10(-minIm.Min*0.001*1.9)));
+						yMin= -Math.Pow(10, Math.Ceiling(Math.Log10(-minIm.Min*1.9)));
 					} else {
 						yMin= 0.0;
 					}

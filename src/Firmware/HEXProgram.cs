@@ -76,10 +76,9 @@ namespace lanleRa.Firmware {
 		/// an end marker of 0xFFFFFFFF with length 0. The CRC covers everything after byte 8.
 		/// </summary>
 		public void CreateImage() {
-			// Blocks are written in ascending address order; the difference is taken as long
-			// before narrowing so addresses on either side of 2^31 still compare by sign.
+			// Blocks are written in ascending address order.
 			Blocks.Sort(new Comparison<MemoryBlock>(delegate(MemoryBlock a, MemoryBlock b) {
-				return (int)((long) a.Address-(long) b.Address);
+				return a.Address.CompareTo(b.Address);
 			}));
 
 			// For example two blocks of 16 and 4 bytes give 8+16+20+8 = 52 bytes.

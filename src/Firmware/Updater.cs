@@ -69,8 +69,14 @@ namespace lanleRa.Firmware
                 Message( "Failed: Opening serial port\n" + e.Message + "\n" + e.StackTrace, true);
                 return;
             }
-            DoSerialSend();
-            Helper.SerialPortCloser(SerialPort);
+            try
+            {
+                DoSerialSend();
+            }
+            finally
+            {
+                Helper.SerialPortCloser(SerialPort);
+            }
         }
         private bool WaitFor(char c)
         {
@@ -169,6 +175,12 @@ namespace lanleRa.Firmware
                 int pct = 100 * imgBase / Prog.Image.Length;
                 if (pct > 100) { pct = 100; }
                 Parent.Invoke(Parent.UpdatePercent, pct);
+            }
+            // A stopped upload is not executed: the image on the device is incomplete.
+            if (Stop)
+            {
+                Message("Failed: Stopped", true);
+                return;
             }
             Parent.Invoke(Parent.UpdatePercent, 100);
 

@@ -178,6 +178,7 @@ namespace lanleRa.Forms
    StartPosition = FormStartPosition.CenterParent;
    Text = "Bias - lanleRa";
    FormClosing += BiasControl_FormClosing;
+   FormClosed += BiasControl_FormClosed;
    ((ISupportInitialize)trackBar1).EndInit();
    ((ISupportInitialize)dataGridView1).EndInit();
    ResumeLayout(false);
@@ -234,9 +235,10 @@ namespace lanleRa.Forms
 
    Icon = Properties.Resources.app;
 
-   // InternalChange stops TextChanged from marking the saved value as a pending edit.
+   // InternalChange stops TextChanged from marking the saved value as a pending edit. A saved
+   // value beyond this device's maximum only clamps the slider, as typing it would.
    InternalChange = true;
-   trackBar1.Value = (int)Doc.Settings.Offset;
+   trackBar1.Value = Math.Max(-Dev.BiasMax, Math.Min(Dev.BiasMax, (int)Doc.Settings.Offset));
    txtOffset.Text = Doc.Settings.Offset.ToString();
    InternalChange = false;
 
@@ -368,11 +370,6 @@ namespace lanleRa.Forms
 
    void BiasControl_FormClosing(object sender, FormClosingEventArgs e)
    {
-   Dev.ResultLine -= Result;
-   Dev.OffsetNow -= OffsetNow;
-
-   timer1.Stop();
-
       if (ControlsEnabled == false)
       return;
 
@@ -396,6 +393,15 @@ namespace lanleRa.Forms
       {
          e.Cancel = true;
       }
+   }
+
+   // The readings stop only once the dialog has closed; a cancelled close keeps them.
+   void BiasControl_FormClosed(object sender, FormClosedEventArgs e)
+   {
+   Dev.ResultLine -= Result;
+   Dev.OffsetNow -= OffsetNow;
+
+   timer1.Stop();
    }
 
 

@@ -108,7 +108,7 @@ namespace lanleRa.Forms
 
     public ToolStripMenuItem TS_Main
     {
-      get { return mainToolStripMenuItem; }
+      get { return mainWindowToolStripMenuItem; }
     }
 
     public ToolStripMenuItem Window_DVM
@@ -138,7 +138,7 @@ namespace lanleRa.Forms
 
     public ToolStripMenuItem Window_Main
     {
-      get { return mainWindowToolStripMenuItem; }
+      get { return mainToolStripMenuItem; }
     }
 
     /// <summary>

@@ -363,7 +363,7 @@ namespace lanleRa.Forms
 				if (Doc.Settings.DisplayWells[i])
 				{
 					WellNum.Add(i);
-					BN.Add(new BodeNyquist(TheChart, i, i == 0));
+					BN.Add(new BodeNyquist(TheChart, i, BN.Count == 0));
 				}
 			}
 
@@ -507,7 +507,7 @@ namespace lanleRa.Forms
 		{
 			get
 			{
-				return mainToolStripMenuItem;
+				return mainWindowToolStripMenuItem;
 			}
 		}
 
@@ -555,7 +555,7 @@ namespace lanleRa.Forms
 		{
 			get
 			{
-				return mainWindowToolStripMenuItem;
+				return mainToolStripMenuItem;
 			}
 		}
 

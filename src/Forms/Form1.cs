@@ -53,6 +53,7 @@ namespace lanleRa.Forms {
 		private string OriginalTitle;
 
 		private Thread AutoSaveThread;
+		private Font ItalicFont;
 		private Legend CustomLegend;
 
 		#endregion
@@ -1748,6 +1749,7 @@ namespace lanleRa.Forms {
 				DialogResult r = f.ShowDialog();
 				if (r != DialogResult.OK) {
 					Close();
+					return;
 				}
 			}
 
@@ -1791,7 +1793,10 @@ namespace lanleRa.Forms {
 			}
 
 			e.CellStyle.ForeColor = Color.Red;
-			e.CellStyle.Font = new Font(e.CellStyle.Font, FontStyle.Italic);
+			if (ItalicFont == null) {
+				ItalicFont = new Font(e.CellStyle.Font, FontStyle.Italic);
+			}
+			e.CellStyle.Font = ItalicFont;
 		}
 
 		private void FillRecentFiles() {
@@ -1945,14 +1950,20 @@ namespace lanleRa.Forms {
 				// The data is written to a temp file and then moved into place, so a crash
 				// mid-write leaves the previous recovery file intact rather than a truncated one.
 				string tempFile = recoverFile + ".temp";
-				if (File.Exists(tempFile)) {
-					File.Delete(tempFile);
+				// A recovery file that cannot be written (disk full, file locked) is skipped; the
+				// next result tries again.
+				try {
+					if (File.Exists(tempFile)) {
+						File.Delete(tempFile);
+					}
+					t.SaveToZip(tempFile);
+					if (File.Exists(recoverFile)) {
+						File.Delete(recoverFile);
+					}
+					File.Move(tempFile, recoverFile);
+				} catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) {
+					Logger.Log("AutoSave failed: " + e.Message);
 				}
-				t.SaveToZip(tempFile);
-				if (File.Exists(recoverFile)) {
-					File.Delete(recoverFile);
-				}
-				File.Move(tempFile, recoverFile);
 			}
 			Logger.Log("AutoSave thread done");
 			// Clearing AutoSaveThread is marshalled to the UI thread, where DoAutoSave and

@@ -545,7 +545,9 @@ namespace lanleRa.Forms
 
 		private void bnCopyAll_Click(object sender, System.EventArgs e)
 		{
-			Clipboard.SetText(tbText.Text);
+			// The clipboard takes no empty text.
+			if (tbText.Text.Length > 0)
+				Clipboard.SetText(tbText.Text);
 			SetFocus();
 		}
 
@@ -565,13 +567,13 @@ namespace lanleRa.Forms
 		public ToolStripMenuItem TS_Nyquist { get { return tsNyq; } }
 		public ToolStripMenuItem TS_Notes { get { return notesToolStripMenuItem2; } }
 		public ToolStripMenuItem TS_Sweeps { get { return sweepsToolStripMenuItem3; } }
-		public ToolStripMenuItem TS_Main { get { return mainToolStripMenuItem; } }
+		public ToolStripMenuItem TS_Main { get { return mainWindowToolStripMenuItem; } }
 		public ToolStripMenuItem Window_DVM { get { return dVMToolStripMenuItem; } }
 		public ToolStripMenuItem Window_Bode { get { return bodeWindowToolStripMenuItem; } }
 		public ToolStripMenuItem Window_Nyquist { get { return nyquistWindowToolStripMenuItem; } }
 		public ToolStripMenuItem Window_Notes { get { return notesToolStripMenuItem; } }
 		public ToolStripMenuItem Window_Sweeps { get { return sweepsToolStripMenuItem; } }
-		public ToolStripMenuItem Window_Main { get { return mainWindowToolStripMenuItem; } }
+		public ToolStripMenuItem Window_Main { get { return mainToolStripMenuItem; } }
 		public ToolStripMenuItem Window_Modeller { get { return null; } }
 		public ToolStripMenuItem Setup_Hardware { get { return configurationToolStripMenuItem; } }
 		public ToolStripMenuItem Setup_Model { get { return modelToolStripMenuItem; } }

@@ -23,6 +23,7 @@ namespace lanleRa.Forms
         private readonly DataTable          ReadingsTab = new DataTable("Readings");
         private readonly DataTable          ModelTab   = new DataTable("Model");
         private          List<bool>         ModelRowOK;
+        private          Font               ItalicFont;
 
         public Sweep CurrentSweep { get; set; }
         private          Doc                Doc;
@@ -518,7 +519,7 @@ namespace lanleRa.Forms
 
         public ToolStripMenuItem TS_Main
         {
-            get { return mainToolStripMenuItem; }
+            get { return mainWindowToolStripMenuItem; }
         }
 
         public ToolStripMenuItem Window_DVM
@@ -548,7 +549,7 @@ namespace lanleRa.Forms
 
         public ToolStripMenuItem Window_Main
         {
-            get { return mainWindowToolStripMenuItem; }
+            get { return mainToolStripMenuItem; }
         }
 
         public ToolStripMenuItem Window_Modeller
@@ -594,7 +595,9 @@ namespace lanleRa.Forms
                 return;
 
             e.CellStyle.ForeColor = Color.Red;
-            e.CellStyle.Font = new Font(e.CellStyle.Font, FontStyle.Italic);
+            if (ItalicFont == null)
+                ItalicFont = new Font(e.CellStyle.Font, FontStyle.Italic);
+            e.CellStyle.Font = ItalicFont;
         }
 
         /// <summary>

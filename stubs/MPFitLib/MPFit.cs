@@ -14,7 +14,7 @@ namespace MPFitLib
 		const int StatusMaxIter = 5;		// maxiter reached; also maxiter 0 and no free parameters
 		const int StatusNoProgress = 6;		// no step lowers the chi-square any more
 		// Error codes (<= 0); the parameters are then left as given.
-		const int ErrInput = -1;			// null function or arrays, m or npar not positive, non-finite start
+		const int ErrInput = -1;			// null function or arrays, m or npar not positive, non-finite free start
 		const int ErrFunction = -2;		// the user function returned a negative value
 		const int ErrStartNotFinite = -3;	// residuals at the start are NaN or infinite
 		const int ErrBounds = -4;		// a lower limit above its upper limit
@@ -43,12 +43,12 @@ namespace MPFitLib
 			hi = new double[npar];
 			var freeList = new System.Collections.Generic.List<int>();
 			for (int j = 0; j < npar; j++) {
-				if (double.IsNaN(p[j]) || double.IsInfinity(p[j])) return ErrInput;
 				mp_par c = pars != null && j < pars.Length ? pars[j] : null;
 				bool useLo = Used(c, 0), useHi = Used(c, 1);
 				lo[j] = useLo ? c.limits[0] : double.NegativeInfinity;
 				hi[j] = useHi ? c.limits[1] : double.PositiveInfinity;
-				if (useLo && useHi && lo[j] == hi[j]) continue;		// locked: stays at its start value
+				if (useLo && useHi && lo[j] == hi[j]) continue;		// locked: stays at its start value, even an infinite one
+				if (double.IsNaN(p[j]) || double.IsInfinity(p[j])) return ErrInput;
 				if (lo[j] > hi[j]) return ErrBounds;
 				freeList.Add(j);
 			}

@@ -122,6 +122,17 @@ namespace lanleRa.Tests
 			}
 			// The results table shows the fitted values without flagging them
 			DataRowOK(doc, simple);
+
+			// In siemens, with the series resistance free from its initial 0 Ω
+			Doc.Settings.ResOhms = false;
+			doc.ModelChanged();
+			FitAll(doc);
+			foreach (Sweep.Well w in simple.Wells)
+			{
+				Assert.True(w.Stats.Status > 0, "status " + w.Stats.Status);
+				Assert.InRange(1 / w.M.Parameters["Gm"].Value, 0.8e6, 1.3e6);
+				Assert.True(Doc.Settings.GOFOK(w.Stats), "GOF " + w.Stats.GOF);
+			}
 		}
 
 		static void DataRowOK(Doc doc, Sweep s)
@@ -215,6 +226,39 @@ namespace lanleRa.Tests
 			new LMFitter3().FitIt(w, true);
 			Assert.Equal(cs, w.M.Parameters["Cs"].Value);
 			Assert.False(double.IsNaN(w.M.Parameters["Cs"].ErrorRaw));
+		}
+
+		[Fact]
+		public void LogLinesFromOtherThreadsMeetTheLogClosing()
+		{
+			// As the device's threads log while the user turns logging off and on
+			string file = System.IO.Path.GetTempFileName();
+			Exception failed = null;
+			bool done = false;
+			System.Threading.Thread writer = new System.Threading.Thread(() =>
+			{
+				try
+				{
+					while (!done)
+					{
+						Logger.Log("from another thread");
+					}
+				}
+				catch (Exception e)
+				{
+					failed = e;
+				}
+			});
+			writer.Start();
+			for (int i = 0; i < 300 && failed == null; i++)
+			{
+				Logger.Open(file);
+				Logger.Close();
+			}
+			done = true;
+			writer.Join();
+			System.IO.File.Delete(file);
+			Assert.Null(failed);
 		}
 
 		[Fact]

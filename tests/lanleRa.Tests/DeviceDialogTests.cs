@@ -72,16 +72,51 @@ namespace lanleRa.Tests
 		}
 
 		/// <summary>
-		/// Chooses the file in the firmware dialog, clicks Update and waits for the message
+		/// Chooses the file in the firmware dialog, clicks Update and waits for the message; with
+		/// closeWhen, closes the dialog during the upload once that holds
 		/// </summary>
-		static Label RunUpdate(Update f, string hexFile)
+		static Label RunUpdate(Update f, string hexFile, Func<bool> closeWhen = null)
 		{
 			f.Show();
 			Find<TextBox>(f).Text = hexFile;
 			Button update = Find<Button>(f, "&Update");
 			update.PerformClick();
+			if (closeWhen != null)
+			{
+				Until(closeWhen);
+				f.Close();
+			}
 			Until(() => update.Enabled);
 			return f.Controls.OfType<Label>().Last();
+		}
+
+		/// <summary>
+		/// Opens the firmware dialog on a device that answers the version and then runs the given
+		/// shell lines for the upload
+		/// </summary>
+		static void FakeUpload(string upload, Action<Update> test)
+		{
+			string script = Path.GetTempFileName();
+			File.WriteAllText(script,
+				"while read -r l; do case \"$l\" in _firmware32*) break;; version*) printf 'Version evverenPod 17 2.3.1\\r\\n';; esac; done\n" + upload + "\n");
+			string port = Path.Combine(Path.GetTempPath(), "fakepod" + Process.GetCurrentProcess().Id);
+			Process socat = Process.Start(new ProcessStartInfo("socat", "PTY,link=" + port + ",raw,echo=0 EXEC:'bash " + script + "'") { UseShellExecute = false });
+			try
+			{
+				Until(() => File.Exists(port));
+				using (Update f = new Update(port))
+				{
+					test(f);
+				}
+			}
+			finally
+			{
+				if (!socat.HasExited)
+				{
+					socat.Kill();
+				}
+				socat.WaitForExit();
+			}
 		}
 
 		[Fact]
@@ -110,32 +145,38 @@ namespace lanleRa.Tests
 		}
 
 		[Fact]
-		public void UpdaterReportsTheDevicesError()
+		public void UpdaterReportsTheDevicesErrorATimeoutAndAStop()
 		{
-			// A device that answers the version, takes the upload's first page header and then
-			// answers '!' and a line
-			string script = Path.GetTempFileName();
-			File.WriteAllText(script,
-				"while read -r l; do case \"$l\" in _firmware32*) break;; version*) printf 'Version evverenPod 17 2.3.1\\r\\n';; esac; done\n" +
-				"printf '^\\x08\\x00'; head -c 3 >/dev/null; printf '!Flash erase failed\\r\\n'; sleep 5\n");
-			string port = Path.Combine(Path.GetTempPath(), "fakepod" + Process.GetCurrentProcess().Id);
-			Process socat = Process.Start(new ProcessStartInfo("socat", "PTY,link=" + port + ",raw,echo=0 EXEC:'bash " + script + "'") { UseShellExecute = false });
-			try
+			string hex = HexFile(Tuple.Create(0u, Bytes(32, 3)));
+			// The device takes the first page header and then answers '!' and a line
+			FakeUpload("printf '^\\x08\\x00'; head -c 3 >/dev/null; printf '!Flash erase failed\\r\\n'; sleep 5", f =>
 			{
-				Until(() => File.Exists(port));
-				using (Update f = new Update(port))
-				{
-					Label message = RunUpdate(f, HexFile(Tuple.Create(0u, Bytes(32, 3))));
+				Label message = RunUpdate(f, hex);
+				Assert.StartsWith("Failed: Device error: Flash erase failed", message.Text);
+				Assert.Equal(Color.Red, message.ForeColor);
+			});
 
-					Assert.StartsWith("Failed: Device error: Flash erase failed", message.Text);
-					Assert.Equal(Color.Red, message.ForeColor);
-				}
-			}
-			finally
+			// Half a page size, then nothing: the port is let go
+			FakeUpload("printf '^\\x08'; sleep 5", f =>
 			{
-				socat.Kill();
-				socat.WaitForExit();
-			}
+				Label message = RunUpdate(f, hex);
+				Assert.StartsWith("Failed: ", message.Text);
+				Assert.False(CoreTests.Get<System.IO.Ports.SerialPort>(CoreTests.Get<object>(f, "Updater"), "SerialPort").IsOpen);
+			});
+
+			// Closing the dialog while a page is stored stops the upload, and the part sent is
+			// not executed
+			string stored = Path.GetTempFileName(), after = Path.GetTempFileName();
+			File.Delete(stored);
+			File.Delete(after);
+			FakeUpload("printf '^\\x00\\x10'; head -c 3 >/dev/null; printf '%%'; head -c 16 >/dev/null; touch " + stored +
+				"; sleep 1; printf '@'; c=$(timeout 3 head -c 1 | od -An -tx1); echo \"next$c\" > " + after + "; sleep 5", f =>
+			{
+				Label message = RunUpdate(f, hex, () => File.Exists(stored));
+				Assert.Equal(Color.Red, message.ForeColor);
+				Until(() => File.Exists(after));
+				Assert.Equal("next", File.ReadAllText(after).Trim());
+			});
 		}
 
 		[Fact]

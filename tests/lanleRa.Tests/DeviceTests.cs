@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -23,6 +24,24 @@ namespace lanleRa.Tests
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
+		}
+
+		/// <summary>
+		/// Clicks a button of the next message box, as the user would
+		/// </summary>
+		internal static void Answer(string button)
+		{
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer() { Interval = 50 };
+			t.Tick += (sender, e) =>
+			{
+				Button b = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<Button>()).FirstOrDefault(x => x.Text == button && x.FindForm().Modal);
+				if (b != null)
+				{
+					t.Dispose();
+					b.PerformClick();
+				}
+			};
+			t.Start();
 		}
 
 		static Device Connect(Doc doc, DeviceStandIn standIn)
@@ -94,12 +113,29 @@ namespace lanleRa.Tests
 					Assert.InRange(double.Parse((string)grid.Rows[0].Cells[0].Value), 249, 251);
 					// 250 mV across well 1's 50 MΩ leak and 1 MΩ membrane: about 5 nA
 					Assert.InRange(double.Parse((string)grid.Rows[0].Cells[1].Value), 4, 6);
+
+					// A close that is cancelled at the prompt keeps the live readings
+					f.Controls.Find("txtOffset", true)[0].Text = "300";
+					Answer("Cancel");
+					f.Close();
+					Assert.True(f.Visible);
+					grid.Rows[0].Cells[0].Value = null;
+					Pump(dev, () => cell(0) != null);
 				}
 				finally
 				{
+					// Closes without asking to apply the edit
+					f.Controls.Find("bnSetNow", true)[0].Enabled = false;
 					f.Close();
-					dev.Disconnect();
 				}
+
+				// A saved bias beyond this instrument's maximum only clamps the slider
+				Doc.Settings.Offset = dev.BiasMax + 500;
+				using (BiasControl g = new BiasControl(dev, doc))
+				{
+					Assert.Equal(dev.BiasMax, ((TrackBar)g.Controls.Find("trackBar1", true)[0]).Value);
+				}
+				dev.Disconnect();
 			}
 		}
 
@@ -151,12 +187,15 @@ namespace lanleRa.Tests
 			// A step within 1% of fMax ends the list at fMax
 			Assert.Equal(new double[] { 1, 10.05 }, Device.CalculateSteps(1, 10.05, 1));
 			Assert.Equal(100, Device.CalculateSteps(0.001, 1e9, 10).Length);
+			// A step exactly on a harmonic moves too
+			Assert.Equal(new double[] { 1, 10, 95 }, Device.CalculateSteps(1, 100, 1));
 		}
 
 		[Fact]
 		public void LineParsersDropMalformedLines()
 		{
-			Doc doc = CoreTests.NewDoc();
+			// No window has joined this Doc yet
+			Doc doc = new Doc();
 			Device dev = new Device(doc) { Scanning = true };
 			int results = 0, offsets = 0, tests = 0;
 			dev.ResultLine += (well, f, mv, z, ph, gain, snr, sig, off, range) => results++;
@@ -188,6 +227,28 @@ namespace lanleRa.Tests
 			Assert.Equal(21.612, s.Wells[0].Readings[0].Measured.PhaseDeg, 6);
 			Assert.Equal(1, results);
 			Assert.Equal(1, offsets);
+
+			// Dot decimals read the same on a PC whose culture writes a decimal comma
+			double f = 0, z = 0, waveF = 0;
+			double[] wave = null;
+			dev.ResultLine += (well, freq, mv, zz, ph, gain, snr, sig, off, range) => { f = freq; z = zz; };
+			dev.WaveResult += (well, data, shift, padj, tA, tB, pres, ph, ares, mag, gainnum, gainf, mv, freq) => { wave = data; waveF = freq; };
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				lineIn.SetValue(dev, "R " + good + "\r\n" +
+					"WAVE well 1 n 3 1.5 -2.25 0.5 | shift 1 padj 0.250 tA 0.0000 tB 0.9400 pres 120.000 phase 21.612 ares 0.00488 mag 510.62 gainnum 2 gainf 10 mV 10.00 f 1000.000\r\n");
+				dev.DoSerialProcessing();
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.Equal(1000, f);
+			Assert.Equal(510.62, z);
+			Assert.Equal(new double[] { 1.5, -2.25, 0.5 }, wave);
+			Assert.Equal(1000, waveF);
 		}
 	}
 }

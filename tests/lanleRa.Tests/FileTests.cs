@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using lanleRa;
+using lanleRa.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
@@ -88,6 +92,28 @@ namespace lanleRa.Tests
 			Assert.Equal(sweeps, doc.Data.Sweeps.Count);
 			Assert.Equal(10, Doc.Settings.Steps);
 			Assert.Equal("CCR", Doc.Settings.Model);
+
+			// A recovery file that cannot be written leaves the autosave free for the next result
+			Form1 main = CoreTests.MainWindow(out doc);
+			string blocked = Path.Combine(Path.GetTempPath(), "lanleRa Recovery.tq.temp");
+			Directory.CreateDirectory(blocked);
+			try
+			{
+				IntPtr handle = main.Handle;
+				typeof(Form1).GetMethod("DoAutoSave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+				DateTime end = DateTime.Now.AddSeconds(30);
+				while (CoreTests.Get<Thread>(main, "AutoSaveThread") != null)
+				{
+					Assert.True(DateTime.Now < end, "the autosave is never done");
+					Application.DoEvents();
+					Thread.Sleep(10);
+				}
+			}
+			finally
+			{
+				Directory.Delete(blocked);
+				CoreTests.Close(main);
+			}
 		}
 
 		[Fact]

@@ -65,6 +65,14 @@ namespace lanleRa.Tests
 				Assert.False(Doc.Settings.EISBodeFitOverlay);
 				Assert.Empty(chart.Series["Fit |Z|3"].Points);
 				Assert.Equal(s.Wells[3].Readings.Count, chart.Series["|Z|3"].Points.Count);
+
+				// The linear Nyquist plot shows a reading with a negative real part, and its axis
+				// reaches below 0
+				Doc.Settings.NyquistLogarithmic = false;
+				s.Wells[3].Readings = s.Wells[3].Readings.Select((r, i) => i > 0 ? r : new Model.TPDataPoint() { F = r.F, Measured = new Model.Complex(-300, 2000) }).ToList();
+				doc.ParamsChanged();
+				Assert.Equal(s.Wells[3].Readings.Count, chart.Series["RealImag3"].Points.Count);
+				Assert.True(chart.ChartAreas["Nyquist3"].AxisX.Minimum < 0);
 			}
 		}
 
@@ -86,6 +94,10 @@ namespace lanleRa.Tests
 				text.SelectionStart = text.Text.Length;
 				CoreTests.Get<Button>(f, "bnW3").PerformClick();
 				Assert.Equal("first line\nWell 3, ", doc.Data.Notes);
+
+				// Copy All of empty notes
+				text.Text = "";
+				CoreTests.Get<Button>(f, "bnCopyAll").PerformClick();
 			}
 		}
 

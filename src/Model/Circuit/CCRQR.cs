@@ -171,7 +171,7 @@ namespace lanleRa.Model.Circuit
 			Qn.LimitMin(0);
 			// The CPE exponent αn is confined to the range 0 to 1.
 			Alpha_n.Limit(0.0, 1.0);
-			if (Doc.Settings.RsFixed0)
+			if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
 				ReGe.Lock(Doc.Settings.ResOhms ? 0 : double.PositiveInfinity);
 			else
 				ReGe.LimitMin(0);

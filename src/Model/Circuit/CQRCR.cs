@@ -298,7 +298,7 @@ namespace lanleRa.Model.Circuit
 					Cn.LimitMin(0);
 
 					// A fixed series term is locked to zero ohms or infinite conductance.
-					if (Doc.Settings.RsFixed0)
+					if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
 						ReGe.Lock(Doc.Settings.ResOhms ? 0 : double.PositiveInfinity);
 					else ReGe.LimitMin(0);
 

@@ -197,7 +197,7 @@ namespace lanleRa.Model.Circuit
             Alpha_n.Limit(0, 1);
 
             // Re estimation must go after RmGm estimates, so that we know what resulting gross resistance will be to compare it with.
-            if (Doc.Settings.RsFixed0)
+            if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
             {
                 // In siemens mode 0 Ω is an infinite conductance.
                 ReGe.Lock(Doc.Settings.ResOhms ? 0 : double.PositiveInfinity);

@@ -161,7 +161,7 @@ namespace lanleRa.Model.Circuit
 
             // A fixed zero series resistance is locked as Re = 0 in ohms mode or Ge = +∞ in
             // siemens mode; both give zero series impedance.
-            if (Doc.Settings.RsFixed0)
+            if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
                 ReGe.Lock(Doc.Settings.ResOhms ? 0 : double.PositiveInfinity);
             else
                 ReGe.LimitMin(0);
@@ -328,7 +328,7 @@ namespace lanleRa.Model.Circuit
             Qm.LimitMin(0);
             Alpha_m.Limit(0, 1);
 
-            if (Doc.Settings.RsFixed0)
+            if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
                 ReGe.Lock(Doc.Settings.ResOhms ? 0 : double.PositiveInfinity);
             else
                 ReGe.LimitMin(0);
@@ -482,7 +482,7 @@ namespace lanleRa.Model.Circuit
             RmGm.LimitMin(0);
             Cm.LimitMin(0);
             
-            if (Doc.Settings.RsFixed0)
+            if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
                 ReGe.Lock(Doc.Settings.ResOhms ? 0 : double.PositiveInfinity);
             else
                 ReGe.LimitMin(0);

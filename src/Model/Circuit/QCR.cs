@@ -168,7 +168,7 @@ namespace lanleRa.Model.Circuit
             RmGm.LimitMin(0);
             Cm.LimitMin(0);
 
-            if (Doc.Settings.RsFixed0)
+            if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
                 ReGe.Lock(Doc.Settings.ResOhms ? 0 : double.PositiveInfinity);
             else
                 ReGe.LimitMin(0);

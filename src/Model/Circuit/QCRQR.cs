@@ -152,7 +152,7 @@ namespace lanleRa.Model.Circuit
             Qn.LimitMin(0);
             Alpha_n.Limit(0, 1);
 
-            if (Doc.Settings.RsFixed0)
+            if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
                 ReGe.Lock(Doc.Settings.ResOhms ? 0 : double.PositiveInfinity);
             else
                 ReGe.LimitMin(0);

@@ -332,7 +332,7 @@ namespace lanleRa.Model.Circuit
 
 					// A fixed series term is locked to zero ohms, or equivalently infinite
 					// conductance, so the fitter cannot move it.
-					if (Doc.Settings.RsFixed0)
+					if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
 						ReGe.Lock(Doc.Settings.ResOhms ? 0 : double.PositiveInfinity);
 					else ReGe.LimitMin(0);
 

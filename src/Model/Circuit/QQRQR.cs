@@ -194,8 +194,8 @@ namespace lanleRa.Model.Circuit
             {
                 Parameters["Gm"].Value = 1 / R_m;
                 Parameters["Gn"].Value = 1 / R_n;
-                // If RsFixed0 is false and RsInitialValue is 0, this gives infinity. The branch
-                // below only locks or bounds it.
+                // If RsInitialValue is 0, this gives infinity, which the fitter cannot move, so
+                // the branch below locks it as it does for RsFixed0.
                 Parameters["Ge"].Value = 1 / Rs;
             }
 
@@ -209,7 +209,7 @@ namespace lanleRa.Model.Circuit
             Alpha_n.Limit(0, 1);
 
             // Re estimation must go after RmGm estimates, so that we know what resulting gross resistance will be to compare it with.
-            if (Doc.Settings.RsFixed0)
+            if (Doc.Settings.RsFixed0 || double.IsInfinity(ReGe.Value))
             {
                 // In siemens mode a zero series resistance is an infinite conductance, so infinity
                 // is the locked equivalent of 0 Ω.
