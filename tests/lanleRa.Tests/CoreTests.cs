@@ -24,16 +24,6 @@ namespace lanleRa.Tests
 			{ "Rn", 1e5 }, { "Cn", 1e-6 }, { "Qn", 1e-6 }, { "αn", 0.85 },
 		};
 
-		/// <summary>
-		/// A Doc joined to a window's handlers as Form1 joins it
-		/// </summary>
-		internal static Doc NewDoc()
-		{
-			Doc doc = new Doc();
-			doc.FilenameChanged += () => { };
-			return doc;
-		}
-
 		internal static void FitAll(Doc doc)
 		{
 			// As Form1's background worker: fit each pending sweep, then tell the Doc
@@ -46,7 +36,7 @@ namespace lanleRa.Tests
 
 		internal static Doc FittedSample()
 		{
-			Doc doc = NewDoc();
+			Doc doc = new Doc();
 			doc.LoadSample();
 			FitAll(doc);
 			return doc;
@@ -152,7 +142,7 @@ namespace lanleRa.Tests
 		[MemberData(nameof(CircuitNames))]
 		public void EachCircuitReproducesItsOwnData(string name)
 		{
-			Doc doc = NewDoc();
+			Doc doc = new Doc();
 			Doc.Settings.Model = name;
 			doc.ModelChanged();
 			Model.Circuit.Model truth = Doc.CreateModel();
@@ -177,7 +167,8 @@ namespace lanleRa.Tests
 		[Fact]
 		public void MinimumPhaseIsFoundInsideTheRangeAndFlaggedAtItsEnds()
 		{
-			NewDoc();
+			// A new Doc puts the default settings in place
+			new Doc();
 			Model.Circuit.Model m = Circuits.Create("CCR");
 			m.Parameters["Re"].Value = 0;
 			m.Parameters["Cs"].Value = 1e-6;

@@ -206,7 +206,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void SelfTestFillsTheRows()
 		{
-			Doc doc = CoreTests.NewDoc();
+			Doc doc = new Doc();
 			using (DeviceStandIn d = new DeviceStandIn())
 			{
 				doc.COMPort = d.Port;
@@ -241,7 +241,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void DiagnosticsSetsReadsAndDrawsTheWave()
 		{
-			Doc doc = CoreTests.NewDoc();
+			Doc doc = new Doc();
 			using (DeviceStandIn d = new DeviceStandIn())
 			{
 				doc.COMPort = d.Port;
@@ -269,7 +269,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void PlateViewSelectsTheColumn()
 		{
-			Doc doc = CoreTests.NewDoc();
+			Doc doc = new Doc();
 			using (DeviceStandIn d = new DeviceStandIn())
 			{
 				doc.COMPort = d.Port;

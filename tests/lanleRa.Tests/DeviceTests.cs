@@ -58,7 +58,7 @@ namespace lanleRa.Tests
 		{
 			using (DeviceStandIn standIn = new DeviceStandIn())
 			{
-				Doc doc = CoreTests.NewDoc();
+				Doc doc = new Doc();
 				Device dev = Connect(doc, standIn);
 				Assert.Equal(17, dev.VersionInfo.Code);
 				bool complete = false;
@@ -96,7 +96,7 @@ namespace lanleRa.Tests
 		{
 			using (DeviceStandIn standIn = new DeviceStandIn())
 			{
-				Doc doc = CoreTests.NewDoc();
+				Doc doc = new Doc();
 				Device dev = Connect(doc, standIn);
 				BiasControl f = new BiasControl(dev, doc);
 				try
@@ -142,7 +142,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void AnUnpluggedInstrumentIsReportedAsOneThatDoesNotAnswer()
 		{
-			Doc doc = CoreTests.NewDoc();
+			Doc doc = new Doc();
 			Device dev;
 			using (DeviceStandIn standIn = new DeviceStandIn())
 			{
@@ -160,7 +160,7 @@ namespace lanleRa.Tests
 		{
 			using (DeviceStandIn standIn = new DeviceStandIn())
 			{
-				Doc doc = CoreTests.NewDoc();
+				Doc doc = new Doc();
 				Device dev = Connect(doc, standIn);
 				Doc.Settings.Steps = 20;
 				Assert.Equal(81, Device.CalculateSteps(Doc.Settings.ScanMin, Doc.Settings.ScanMax, 20).Length);

@@ -38,7 +38,7 @@ namespace lanleRa.Tests
 			Assert.Equal(file, doc.CurrentFilename);
 			Assert.False(doc.Dirty);
 
-			Doc loaded = CoreTests.NewDoc();
+			Doc loaded = new Doc();
 			Assert.Equal(10, Doc.Settings.Steps);
 			loaded.LoadTQFile(file, false);
 			CoreTests.FitAll(loaded);
@@ -59,7 +59,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void TqsetReplacesTheSettingsAndKeepsTheData()
 		{
-			Doc doc = CoreTests.NewDoc();
+			Doc doc = new Doc();
 			Doc.Settings.Model = "QQR";
 			string file = Path.Combine(Dir, "only.tqset");
 			doc.SaveTQFile(file, true);

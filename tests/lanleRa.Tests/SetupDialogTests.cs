@@ -42,7 +42,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void HardwareSetupOKWritesTheScanRepeatsAndSync()
 		{
-			CoreTests.NewDoc();
+			new Doc();
 			HardwareSetup f = new HardwareSetup(Doc.Settings, false);
 			f.Show();
 			Set(f, "txtScanMin", "10");
@@ -74,7 +74,7 @@ namespace lanleRa.Tests
 		[InlineData("1", "abc", "10")]          // not a number
 		public void HardwareSetupRefusesAScanItCannotRun(string min, string max, string steps)
 		{
-			CoreTests.NewDoc();
+			new Doc();
 			string before = AsXml(Doc.Settings);
 			HardwareSetup f = new HardwareSetup(Doc.Settings, false);
 			f.Show();
@@ -92,7 +92,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void HardwareSetupWhileScanningChangesOnlyTheRepeats()
 		{
-			CoreTests.NewDoc();
+			new Doc();
 			HardwareSetup f = new HardwareSetup(Doc.Settings, true);
 			f.Show();
 			Assert.False(CoreTests.Get<GroupBox>(f, "gbScan").Enabled);
@@ -133,7 +133,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void SelectModelKeepsAnAnalysedLimitWhileItIsOff()
 		{
-			CoreTests.NewDoc();
+			new Doc();
 			Doc.Settings.AnalyseMin = true;
 			Doc.Settings.AnalyseFMinValue = 3;
 
@@ -231,7 +231,7 @@ namespace lanleRa.Tests
 			string file = TQSettings.DefaultSettingsFile();
 			try
 			{
-				Doc doc = CoreTests.NewDoc();
+				Doc doc = new Doc();
 				Doc.Settings.Steps = 7;
 				Doc.Settings.Model = "QCR";
 				DefaultSettings f = new DefaultSettings(doc);

@@ -15,7 +15,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void SweepsShowsTheChosenWellsReadingsAndParameters()
 		{
-			Doc doc = CoreTests.NewDoc();
+			Doc doc = new Doc();
 			doc.LoadSample();
 			// Well 3 of the first sweep gets other readings than the rest
 			Sweep s = doc.Data.Sweeps[0];
@@ -79,7 +79,7 @@ namespace lanleRa.Tests
 		[Fact]
 		public void NotesEditsTheDocumentsNotes()
 		{
-			Doc doc = CoreTests.NewDoc();
+			Doc doc = new Doc();
 			doc.LoadSample();
 
 			using (NotesEditor f = new NotesEditor(doc, new Device(doc)))
