@@ -99,7 +99,7 @@ namespace lanleRa
 			get
 			{
 				// Max = 1V
-				if (VersionInfo == null || VersionInfo.Code < 16)
+				if (VersionInfo == null || VersionInfo.Code < HWVersion.MinBiasControlVersion)
 				{
 					return 500;
 				}
@@ -960,7 +960,7 @@ namespace lanleRa
 		{
 			// Bias mode is only sent to hardware with version code 16 or later, the same threshold
 			// at which BiasMax rises from 500 to 1000.
-			if (VersionInfo == null || VersionInfo.Code < 16)
+			if (VersionInfo == null || VersionInfo.Code < HWVersion.MinBiasControlVersion)
 			{
 				return;
 			}

@@ -207,8 +207,8 @@ namespace lanleRa.Forms
    trackBar1.Maximum = Dev.BiasMax;
 
       // Live readings need version code 16 or higher; a null VersionInfo means no readings.
-      CanDoBiasReadings = Dev.VersionInfo != null && Dev.VersionInfo.Code >= 16;
-      InvertBias = Dev.VersionInfo != null && Dev.VersionInfo.Code == 16;  
+      CanDoBiasReadings = Dev.VersionInfo != null && Dev.VersionInfo.Code >= HWVersion.MinBiasControlVersion;
+      InvertBias = Dev.VersionInfo != null && Dev.VersionInfo.Code == HWVersion.MinBiasControlVersion;  
       dataGridView1.Enabled = CanDoBiasReadings;
    if (CanDoBiasReadings == false)
    {

@@ -168,13 +168,13 @@ namespace lanleRa.Forms {
 				MessageBox.Show("Old hardware version attached.  Please enquire about an upgrade, as things may not work as expected.", "lanleRa", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			} else if (v.Hardware == "2.1") {
-				if (v.Code < 8) {
+				if (v.Code < HWVersion.MinFWVersion21) {
 					Logger.Log("2.1 FW update available");
 					MessageBox.Show("There is a firmware update available for your hardware.\nGo to Help > Firmware Update to upgrade.", "lanleRa", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					return;
 				}
 			} else if (v.Hardware == "2.2") {
-				if (v.Code < 16) {
+				if (v.Code < HWVersion.MinFWVersion22) {
 					Logger.Log("2.2 FW update available");
 					MessageBox.Show("There is a firmware update available for your hardware.\nGo to Help > Firmware Update to upgrade.", "lanleRa", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					return;
@@ -188,7 +188,7 @@ namespace lanleRa.Forms {
 			Dev.EnterBiasMode();
 
 			// Column selection is offered only from firmware code 17 onward.
-			bool has96SelectorFW = v.Code >= 17;
+			bool has96SelectorFW = v.Code >= HWVersion.MinVersionWithRowSelect;
 			experimentalToolStripMenuItem.Visible = has96SelectorFW;
 			plateViewToolStripMenuItem.Enabled = has96SelectorFW;
 			columnToolStripMenuItem.Enabled = has96SelectorFW;
