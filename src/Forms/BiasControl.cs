@@ -238,7 +238,7 @@ namespace lanleRa.Forms
    // InternalChange stops TextChanged from marking the saved value as a pending edit. A saved
    // value beyond this device's maximum only clamps the slider, as typing it would.
    InternalChange = true;
-   trackBar1.Value = Math.Max(-Dev.BiasMax, Math.Min(Dev.BiasMax, (int)Doc.Settings.Offset));
+   trackBar1.Value = Math.Max(-Dev.BiasMax, Math.Min(Dev.BiasMax, Doc.Settings.Offset));
    txtOffset.Text = Doc.Settings.Offset.ToString();
    InternalChange = false;
 

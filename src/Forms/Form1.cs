@@ -123,26 +123,26 @@ namespace lanleRa.Forms {
 			}
 
 			// The bias is clamped to ±BiasMax before it is compared with the device's last applied
-			// offset. The comparison uses the truncated int value.
+			// offset.
 			if (Doc.Settings.Offset > Dev.BiasMax) {
 				Doc.Settings.Offset = Dev.BiasMax;
 			} else if (Doc.Settings.Offset < -Dev.BiasMax) {
 				Doc.Settings.Offset = -Dev.BiasMax;
 			}
-			if (Dev.LastOffset == (int)Doc.Settings.Offset) {
+			if (Dev.LastOffset == Doc.Settings.Offset) {
 				return;
 			}
 
 			// When the document's bias differs from the device, the user chooses which one wins.
 			// Any other response leaves both as they are.
-			BiasWarning f = new BiasWarning(Dev.LastOffset, (int)Doc.Settings.Offset);
+			BiasWarning f = new BiasWarning(Dev.LastOffset, Doc.Settings.Offset);
 			f.ShowDialog();
 			switch (f.Response) {
 				case BiasWarning.Choices.UseCurrent:
 					Doc.Settings.Offset = Dev.LastOffset;
 					break;
 				case BiasWarning.Choices.ApplyNew:
-					Dev.SetOffset((int)Doc.Settings.Offset);
+					Dev.SetOffset(Doc.Settings.Offset);
 					break;
 			}
 		}
