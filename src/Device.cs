@@ -325,23 +325,23 @@ namespace lanleRa
 				return;
 			}
 
-			int channel, phaseshift, step;
-			double fs, tA, tB, pres, phasedeg, ares, mag, applied, pad, last6mark;
+			int channel, phaseshift, gainnum;
+			double padj, tA, tB, pres, phasedeg, ares, mag, gainfactor, appliedmV, freq;
 
 			if (!int.TryParse(bits[2], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out channel)) return;
 			if (!int.TryParse(bits[index + 2], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out phaseshift)) return;
 
-			if (!double.TryParse(bits[index + 4], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out fs)) return;
+			if (!double.TryParse(bits[index + 4], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out padj)) return;
 			if (!double.TryParse(bits[index + 6], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tA)) return;
 			if (!double.TryParse(bits[index + 8], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tB)) return;
 			if (!double.TryParse(bits[index + 10], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pres)) return;
 			if (!double.TryParse(bits[index + 12], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out phasedeg)) return;
 			if (!double.TryParse(bits[index + 14], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out ares)) return;
 			if (!double.TryParse(bits[index + 16], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out mag)) return;
-			if (!int.TryParse(bits[index + 18], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out step)) return;
-			if (!double.TryParse(bits[index + 20], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out applied)) return;
-			if (!double.TryParse(bits[index + 22], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pad)) return;
-			if (!double.TryParse(bits[index + 24], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out last6mark)) return;
+			if (!int.TryParse(bits[index + 18], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out gainnum)) return;
+			if (!double.TryParse(bits[index + 20], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out gainfactor)) return;
+			if (!double.TryParse(bits[index + 22], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out appliedmV)) return;
+			if (!double.TryParse(bits[index + 24], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out freq)) return;
 
 			// The sample count is the number of fields between the header and the marker.
 			int npoints = index - 5;
@@ -354,7 +354,7 @@ namespace lanleRa
 				}
 			}
 
-			WaveResult(channel, data, phaseshift, fs, tA, tB, pres, phasedeg, ares, mag, step, applied, pad, last6mark);
+			WaveResult(channel, data, phaseshift, padj, tA, tB, pres, phasedeg, ares, mag, gainnum, gainfactor, appliedmV, freq);
 		}
 
 		void serialPort1_DataReceived(object sender, SerialDataReceivedEventArgs e)
@@ -478,19 +478,19 @@ namespace lanleRa
 
 			int maxSteps = 100;
 			int k = 0;
-			bool log = false;
+			bool reachedMax = false;
 
 			// Steps grow geometrically by ratio = 10^(1/perDec). For example, 1 to 100 Hz at 2 per
 			// decade gives 1, 3.16, 10, 31.6, 100. A value within 1% of fMax is snapped to fMax
 			// and ends the loop. The output is capped at 100 steps.
-			while ((k < maxSteps) && !log)
+			while ((k < maxSteps) && !reachedMax)
 			{
 				double f = fMin * Math.Pow(ratio, k);
 				k++;
 
 				if (f >= fMax * 0.99)
 				{
-					log = true;
+					reachedMax = true;
 					f = fMax; // If we're near enough, its good enough...
 				}
 
