@@ -1059,7 +1059,7 @@ namespace lanleRa.Forms {
 					// On a logarithmic left axis, zero or negative values cannot be drawn and are
 					// skipped; on every other axis only NaN, infinity or a magnitude above 1e12 is
 					// skipped.
-					bool bad_bad = Doc.Settings.LeftScaleLogarithmic && m.WhichAxis == Model.Displayable.Axis.Left && bad ? true : offScale;
+					bool skip = Doc.Settings.LeftScaleLogarithmic && m.WhichAxis == Model.Displayable.Axis.Left && bad ? true : offScale;
 
 					// With a fixed manual scale, out-of-range values are pinned 1e3 beyond the
 					// limit so the line runs off the plot edge instead of being dropped. The
@@ -1079,11 +1079,10 @@ namespace lanleRa.Forms {
 						}
 					}
 
-					if (!bad_bad) {
+					if (!skip) {
 						// The placeholder keeps an empty series valid on the chart; it is removed
 						// only once, because the key is dropped along with the point.
-						bool save = DummyPoints.ContainsKey(ser);
-						if (save) {
+						if (DummyPoints.ContainsKey(ser)) {
 							ser.Points.Remove(DummyPoints[ser]);
 							DummyPoints.Remove(ser);
 						}
@@ -1753,11 +1752,11 @@ namespace lanleRa.Forms {
 				}
 			}
 
-			bool scanning = !AnalysisMode;
-			firmwareUpdateToolStripMenuItem.Enabled = scanning;
-			selfTestToolStripMenuItem.Enabled = scanning;
-			SetRunStopButton(Properties.Resources.play, "S&tart", scanning);
-			if (scanning) {
+			bool hasHardware = !AnalysisMode;
+			firmwareUpdateToolStripMenuItem.Enabled = hasHardware;
+			selfTestToolStripMenuItem.Enabled = hasHardware;
+			SetRunStopButton(Properties.Resources.play, "S&tart", hasHardware);
+			if (hasHardware) {
 				Dev.GetVersionAndSerial();
 				Dev.SetOffset(0);
 			}
@@ -1942,9 +1941,9 @@ namespace lanleRa.Forms {
 			return Path.Combine(Path.GetTempPath(), "lanleRa Recovery.tq");
 		}
 
-		private void AutoSave(object data1) {
+		private void AutoSave(object data) {
 			Logger.Log("AutoSave thread running");
-			TQData t = (TQData)data1;
+			TQData t = (TQData)data;
 			if (t != null) {
 				string recoverFile = RecoveryFile();
 				// The data is written to a temp file and then moved into place, so a crash
