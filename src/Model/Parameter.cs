@@ -13,10 +13,10 @@ namespace lanleRa.Model
     {
         #region Constructors
         public bool ShowByDefault = true;
-        public Parameter(string name, string storedUnits, string tableFormat, bool dontFit)
+        public Parameter(string name, string storedUnits, string tableFormat, bool showByDefault)
             : base(name, storedUnits, tableFormat)
         {
-            ShowByDefault = dontFit;
+            ShowByDefault = showByDefault;
             DontFit = false;
             ErrorRaw = double.NaN;
             // New parameters start bounded below by zero and unbounded above, so a fit cannot

@@ -25,25 +25,25 @@ namespace lanleRa.Model.Circuit
 
             //now create the parameters.
             if (Doc.Settings.ResOhms)
-                ReGe = new Parameter("Re", "Ω", "F0", dontFit: false) { StoredToTablePower = 0, StoredToLinGraphPower = 0, WhichAxis = Displayable.Axis.Right };
+                ReGe = new Parameter("Re", "Ω", "F0", showByDefault: false) { StoredToTablePower = 0, StoredToLinGraphPower = 0, WhichAxis = Displayable.Axis.Right };
             else
-                ReGe = new Parameter("Ge", "S", "F2", dontFit: false) { StoredToTablePower = -3, StoredToLinGraphPower = -3, WhichAxis = Displayable.Axis.Left };
+                ReGe = new Parameter("Ge", "S", "F2", showByDefault: false) { StoredToTablePower = -3, StoredToLinGraphPower = -3, WhichAxis = Displayable.Axis.Left };
 
-            Qs = new Parameter("Qs", "F", "F2", dontFit: false) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
-            Alpha = new Parameter("αs", "", "F3", dontFit: false) { StoredToTablePower = 0, StoredToLinGraphPower = -2, WhichAxis = Displayable.Axis.Right };
+            Qs = new Parameter("Qs", "F", "F2", showByDefault: false) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
+            Alpha = new Parameter("αs", "", "F3", showByDefault: false) { StoredToTablePower = 0, StoredToLinGraphPower = -2, WhichAxis = Displayable.Axis.Right };
             if (Doc.Settings.ResOhms)
-                RmGm = new Parameter("Rm", "Ω", "F2", dontFit: true) { StoredToTablePower = 3, StoredToLinGraphPower = 3, WhichAxis = Displayable.Axis.Left };
+                RmGm = new Parameter("Rm", "Ω", "F2", showByDefault: true) { StoredToTablePower = 3, StoredToLinGraphPower = 3, WhichAxis = Displayable.Axis.Left };
             else
-                RmGm = new Parameter("Gm", "S", "F3", dontFit: true) { StoredToTablePower = -6, StoredToLinGraphPower = -6, WhichAxis = Displayable.Axis.Left };
+                RmGm = new Parameter("Gm", "S", "F3", showByDefault: true) { StoredToTablePower = -6, StoredToLinGraphPower = -6, WhichAxis = Displayable.Axis.Left };
 
-            Cm = new Parameter("Cm", "F", "F2", dontFit: true) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
+            Cm = new Parameter("Cm", "F", "F2", showByDefault: true) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
 
             if (Doc.Settings.ResOhms)
-                RnGn = new Parameter("Rn", "Ω", "F2", dontFit: true) { StoredToTablePower = 3, StoredToLinGraphPower = 3, WhichAxis = Displayable.Axis.Left };
+                RnGn = new Parameter("Rn", "Ω", "F2", showByDefault: true) { StoredToTablePower = 3, StoredToLinGraphPower = 3, WhichAxis = Displayable.Axis.Left };
             else
-                RnGn = new Parameter("Gn", "S", "F3", dontFit: true) { StoredToTablePower = -6, StoredToLinGraphPower = -6, WhichAxis = Displayable.Axis.Left };
+                RnGn = new Parameter("Gn", "S", "F3", showByDefault: true) { StoredToTablePower = -6, StoredToLinGraphPower = -6, WhichAxis = Displayable.Axis.Left };
 
-            Cn = new Parameter("Cn", "F", "F2", dontFit: true) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
+            Cn = new Parameter("Cn", "F", "F2", showByDefault: true) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
 
             //now add them in the right order.
             Params.Add(ReGe);
@@ -218,20 +218,20 @@ namespace lanleRa.Model.Circuit
 
             //now create the parameters.
             if (Doc.Settings.ResOhms)
-                ReGe = new Parameter("Re", "Ω", "F0", dontFit: false) { StoredToTablePower = 0, StoredToLinGraphPower = 0, WhichAxis = Displayable.Axis.Right };
+                ReGe = new Parameter("Re", "Ω", "F0", showByDefault: false) { StoredToTablePower = 0, StoredToLinGraphPower = 0, WhichAxis = Displayable.Axis.Right };
             else
-                ReGe = new Parameter("Ge", "S", "F2", dontFit: false) { StoredToTablePower = -3, StoredToLinGraphPower = -3, WhichAxis = Displayable.Axis.Left };
+                ReGe = new Parameter("Ge", "S", "F2", showByDefault: false) { StoredToTablePower = -3, StoredToLinGraphPower = -3, WhichAxis = Displayable.Axis.Left };
 
-            Qs = new Parameter("Qs", "F", "F2", dontFit: false) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
-            Alpha_s = new Parameter("αs", "", "F3", dontFit: false) { StoredToTablePower = 0, StoredToLinGraphPower = -2 , WhichAxis = Displayable.Axis.Right};
+            Qs = new Parameter("Qs", "F", "F2", showByDefault: false) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
+            Alpha_s = new Parameter("αs", "", "F3", showByDefault: false) { StoredToTablePower = 0, StoredToLinGraphPower = -2 , WhichAxis = Displayable.Axis.Right};
 
             if (Doc.Settings.ResOhms)
-                RmGm = new Parameter("Rm", "Ω", "F2", dontFit: true) { StoredToTablePower = 3, StoredToLinGraphPower = 3, WhichAxis = Displayable.Axis.Left };
+                RmGm = new Parameter("Rm", "Ω", "F2", showByDefault: true) { StoredToTablePower = 3, StoredToLinGraphPower = 3, WhichAxis = Displayable.Axis.Left };
             else
-                RmGm = new Parameter("Gm", "S", "F3", dontFit: true) { StoredToTablePower = -6, StoredToLinGraphPower = -6, WhichAxis = Displayable.Axis.Left };
+                RmGm = new Parameter("Gm", "S", "F3", showByDefault: true) { StoredToTablePower = -6, StoredToLinGraphPower = -6, WhichAxis = Displayable.Axis.Left };
 
-            Qm = new Parameter("Qm", "F", "F2", dontFit: false) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
-            Alpha_m = new Parameter("αm", "", "F3", dontFit: false) { StoredToTablePower = 0, StoredToLinGraphPower = -2, WhichAxis = Displayable.Axis.Right };
+            Qm = new Parameter("Qm", "F", "F2", showByDefault: false) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
+            Alpha_m = new Parameter("αm", "", "F3", showByDefault: false) { StoredToTablePower = 0, StoredToLinGraphPower = -2, WhichAxis = Displayable.Axis.Right };
 
             //now add them in the right order.
             Params.Add(ReGe);
@@ -381,24 +381,24 @@ namespace lanleRa.Model.Circuit
             //now create the parameters.
             if (Doc.Settings.ResOhms)
             {
-                ReGe = new Parameter("Re", "Ω", "F0", dontFit: false) { StoredToTablePower = 0, StoredToLinGraphPower = 0, WhichAxis = Displayable.Axis.Right };
+                ReGe = new Parameter("Re", "Ω", "F0", showByDefault: false) { StoredToTablePower = 0, StoredToLinGraphPower = 0, WhichAxis = Displayable.Axis.Right };
                 if (Doc.Settings.RsFixed0)
                     ReGe.Lock(0);
             }
             else
             {
-                ReGe = new Parameter("Ge", "S", "F2", dontFit: false) { StoredToTablePower = -3, StoredToLinGraphPower = -3, WhichAxis = Displayable.Axis.Left  };
+                ReGe = new Parameter("Ge", "S", "F2", showByDefault: false) { StoredToTablePower = -3, StoredToLinGraphPower = -3, WhichAxis = Displayable.Axis.Left  };
                 if (Doc.Settings.RsFixed0)
                     ReGe.Lock(double.PositiveInfinity);
             }
 
-            Cs = new Parameter("Cs", "F", "F2", dontFit: false) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
+            Cs = new Parameter("Cs", "F", "F2", showByDefault: false) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
             if (Doc.Settings.ResOhms)
-                RmGm = new Parameter("Rm", "Ω", "F2", dontFit: true) { StoredToTablePower = 3, StoredToLinGraphPower = 3, WhichAxis = Displayable.Axis.Left };
+                RmGm = new Parameter("Rm", "Ω", "F2", showByDefault: true) { StoredToTablePower = 3, StoredToLinGraphPower = 3, WhichAxis = Displayable.Axis.Left };
             else
-                RmGm = new Parameter("Gm", "S", "F3", dontFit: true) { StoredToTablePower = -6, StoredToLinGraphPower = -6, WhichAxis = Displayable.Axis.Left };
+                RmGm = new Parameter("Gm", "S", "F3", showByDefault: true) { StoredToTablePower = -6, StoredToLinGraphPower = -6, WhichAxis = Displayable.Axis.Left };
 
-            Cm = new Parameter("Cm", "F", "F2", dontFit: true) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
+            Cm = new Parameter("Cm", "F", "F2", showByDefault: true) { StoredToTablePower = -9, StoredToLinGraphPower = -9, WhichAxis = Displayable.Axis.Right };
 
             //now add them in the right order.
             Params.Add(ReGe);
