@@ -18,20 +18,20 @@ namespace lanleRa.Model
 			public double[] Y;
 			public double[] Ey;
 		}
-		public Parameter[] Buddy;
+		public Parameter[] FitParams;
 
 		/// <summary>
-		/// Buddy keeps the non-DontFit parameters in list order, the same order ParamsToModel uses,
-		/// so solver index i always maps to the same parameter.
+		/// FitParams keeps the non-DontFit parameters in list order, the same order ParamsToModel
+		/// uses, so solver index i always maps to the same parameter.
 		/// </summary>
 		void SetupParamArrays(Circuit.Model C)
 		{
 			int count=C.Parameters.List.Count(x=>!x.DontFit);
-			Buddy=new Parameter[count];
+			FitParams=new Parameter[count];
 			int i=0;
 			foreach (Parameter p in C.Parameters.List) {
 				if (!p.DontFit) {
-					Buddy[i++]=p;
+					FitParams[i++]=p;
 				}
 			}
 		}
@@ -69,14 +69,14 @@ namespace lanleRa.Model
 			double[] vy=new double[n];	// y values (model value between Nyquist points)
 			double[] verr=new double[n]; // standard errors
 
-			int p=Buddy.Length;		// number of components to adjust
+			int p=FitParams.Length;		// number of components to adjust
 			double[] pPars=new double[p]; 	// local parameters for manipulating
 			mp_par[] vPars=new mp_par[p];	// array of controls for the values
 
 			for (i=0;i<p;i++)
 			{
-				pPars[i]=Buddy[i].Value;
-				vPars[i]=Buddy[i].FitControl;
+				pPars[i]=FitParams[i].Value;
+				vPars[i]=FitParams[i].FitControl;
 			}
 			mp_result result=new mp_result(p) { resid=new double[n],covar=new double[p*p]};
 
@@ -145,7 +145,7 @@ namespace lanleRa.Model
                     // Scales the raw solver error by the square root of the reduced chi-square, so
                     // uncertainties reflect the actual residual scatter rather than the assumed
                     // weights.
-                    Buddy[i].ErrorRaw = result.xerror[i] * Math.Sqrt(result.bestnorm / (dof));
+                    FitParams[i].ErrorRaw = result.xerror[i] * Math.Sqrt(result.bestnorm / (dof));
                 }
                 CalculateStats(w,verr,result,dof);
                 return Status > 0;
@@ -163,8 +163,8 @@ namespace lanleRa.Model
 
 			foreach (TPDataPoint q in w.FitReadings)
 			{
-				double stdDevX = weight[i];
-				double stdDevY = weight[i+1];
+				double weightX = weight[i];
+				double weightY = weight[i+1];
 				i += 2;
 
 				Complex y=q.Measured;
@@ -174,8 +174,8 @@ namespace lanleRa.Model
 
 				// weight holds inverse deviations, so squaring and multiplying gives the usual
 				// weighted square.
-				ssq += dx * dx * stdDevX*stdDevX;
-				ssq += dy * dy * stdDevY*stdDevY;
+				ssq += dx * dx * weightX*weightX;
+				ssq += dy * dy * weightY*weightY;
 
 				double reldx=dx/y.Re;
 				double reldy=dy/y.Im;

@@ -38,7 +38,7 @@ namespace lanleRa.Model
 
         public int Count { get { return Param.Count; } }
         public void Add(Parameter p) { Param.Add(p); }
-        public Parameter this [string name] { get { Parameter p = GetParameter(name); return p; } }
+        public Parameter this [string name] { get { return GetParameter(name); } }
         public Parameter this[int n] { get  { return Param[n]; } }
     }
 

@@ -255,13 +255,13 @@ namespace lanleRa.Model.Circuit
 					var Z_meas = Zfm - Z_cc;
 					// Solves Zp = Zc*R/(Zc+R) for R, giving R = Zc*Zp/(Zc-Zp).
 					var Z_guess = Z_cpem * Z_meas / (Z_cpem - Z_meas);
-					var RnGn_guess = Z_guess.Z;
+					var RmGm_guess = Z_guess.Z;
 
 					// Change values per some guesses
 					
 					var Re_val = Doc.Settings.RsFixed0 ? 0 : Doc.Settings.RsInitialValue;
 
-					var RmGm_guess = RnGn_guess * 2;
+					var RnGn_guess = RmGm_guess * 2;
 					var Cn_guess = Qm_guess * 30;
 
 
@@ -275,14 +275,14 @@ namespace lanleRa.Model.Circuit
 					if (Doc.Settings.ResOhms)
 						{
 							// The first guess goes to Rm and the doubled guess to Rn.
-							Parameters["Rm"].Value = RnGn_guess;
-							Parameters["Rn"].Value = RmGm_guess;
+							Parameters["Rm"].Value = RmGm_guess;
+							Parameters["Rn"].Value = RnGn_guess;
 							Parameters["Re"].Value = Re_val;
 						}
 					else
 						{
-							Parameters["Gm"].Value = 1 / RnGn_guess;
-							Parameters["Gn"].Value = 1 / RmGm_guess;
+							Parameters["Gm"].Value = 1 / RmGm_guess;
+							Parameters["Gn"].Value = 1 / RnGn_guess;
 							Parameters["Ge"].Value = 1 / Re_val;
 						}
 

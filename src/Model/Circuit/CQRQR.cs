@@ -145,15 +145,15 @@ namespace lanleRa.Model.Circuit
             Complex Z = peak.Measured;
             double wlow = Omega(fMin.F);
             double whigh = Omega(fMax.F);
-            // Despite its name, g_m is the Cs estimate taken from the low-frequency magnitude, and
-            // g_n seeds Qm from the high-frequency magnitude.
-            double g_m = 1 / (Zlow * wlow);
-            double g_n = 1 / (Zhigh * whigh);
-            double n_n = 1;
+            // c_s is the Cs estimate taken from the low-frequency magnitude, and q_m seeds Qm from
+            // the high-frequency magnitude.
+            double c_s = 1 / (Zlow * wlow);
+            double q_m = 1 / (Zhigh * whigh);
+            double a_m = 1;
 
             double w = Omega(F);
-            Complex C = Capacitor(w, g_m);
-            Complex Q = CPE(w, g_n, n_n);
+            Complex C = Capacitor(w, c_s);
+            Complex Q = CPE(w, q_m, a_m);
             // The series capacitor is subtracted from the peak impedance, and the CPE is then
             // taken out of parallel with the remainder to estimate Rm.
             Complex Zpeak = Z - C;
@@ -165,12 +165,12 @@ namespace lanleRa.Model.Circuit
             // Rn is seeded at twice Rm and Qn at 30 times Qm, as fixed ratios.
             double R_n = Zpeak2 * 2;
 
-            double q_n = g_n * 30;
+            double q_n = q_m * 30;
             double a_n = 1;
 
-            Parameters["Cs"].Value = g_m;
-            Parameters["Qm"].Value = g_n;
-            Parameters["αm"].Value = n_n;
+            Parameters["Cs"].Value = c_s;
+            Parameters["Qm"].Value = q_m;
+            Parameters["αm"].Value = a_m;
             Parameters["Qn"].Value = q_n;
             Parameters["αn"].Value = a_n;
 

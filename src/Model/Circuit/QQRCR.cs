@@ -281,7 +281,7 @@ namespace lanleRa.Model.Circuit
 					// Solves Zp = Zc*R/(Zc+R) for R, giving R = Zc*Zp/(Zc-Zp); its magnitude is
 					// used as the resistor guess.
 					var Z_guess = Z_cpem * Z_meas / (Z_cpem - Z_meas);
-					var RnGn_guess = Z_guess.Z;
+					var RmGm_guess = Z_guess.Z;
 
 					// Change values per some guesses
 					// (plus our starting points)
@@ -290,7 +290,7 @@ namespace lanleRa.Model.Circuit
 
 					// The second resistor starts at twice the first, and Cn at thirty times Qm;
 					// for example Qm = 1e-9 gives Cn = 3e-8 F.
-					var RmGm_guess = RnGn_guess * 2;
+					var RnGn_guess = RmGm_guess * 2;
 					var Cn_guess = Qm_guess * 30;
 
 					Parameters["Qs"].Value = Qs_guess;
@@ -303,16 +303,15 @@ namespace lanleRa.Model.Circuit
 
 					if (Doc.Settings.ResOhms)
 						{
-							// The first guess goes to Rm and the doubled guess to Rn; the variable
-							// names are swapped relative to the parameters they fill.
-							Parameters["Rm"].Value = RnGn_guess;
-							Parameters["Rn"].Value = RmGm_guess;
+							// The first guess goes to Rm and the doubled guess to Rn.
+							Parameters["Rm"].Value = RmGm_guess;
+							Parameters["Rn"].Value = RnGn_guess;
 							Parameters["Re"].Value = Re_val;
 						}
 					else
 						{
-							Parameters["Gm"].Value = 1 / RnGn_guess;
-							Parameters["Gn"].Value = 1 / RmGm_guess;
+							Parameters["Gm"].Value = 1 / RmGm_guess;
+							Parameters["Gn"].Value = 1 / RnGn_guess;
 							// With RsFixed0 set, Re_val is zero and this gives positive infinity,
 							// matching the locked conductance below.
 							Parameters["Ge"].Value = 1 / Re_val;

@@ -102,29 +102,28 @@ namespace lanleRa.Model.Circuit
 		public override bool EstimateParameters(List<TPDataPoint> steps)
 		{
 			// Keep these in Q, because the Q looks nice and the boundaries look right.
-			const double QmQn = 29.76e-9;
+			const double qm = 29.76e-9;
 			const double alpha = 0.934;
-			Parameters["Qm"].Value = QmQn;
+			Parameters["Qm"].Value = qm;
 			Parameters["αm"].Value = alpha;
 			Parameters["Qn"].Value = 252.79e-9;
 			Parameters["αn"].Value = 0.932;
 
-			double RmRn = 205450;
-			// In resistance mode, Rm starts from RmRn and Rn starts from RmRe.
-			double RmRe = 34255140;
+			double rm = 205450;
+			double rn = 34255140;
 			double Re = 445;
 
 
 			if (Doc.Settings.ResOhms)
 			{
-				Parameters["Rm"].Value = RmRn;
-				Parameters["Rn"].Value = RmRe;
+				Parameters["Rm"].Value = rm;
+				Parameters["Rn"].Value = rn;
 				Parameters["Re"].Value = Re;
 			}
 			else
 			{
-				Parameters["Gm"].Value = 1 / RmRn;
-				Parameters["Gn"].Value = 1 / RmRe;
+				Parameters["Gm"].Value = 1 / rm;
+				Parameters["Gn"].Value = 1 / rn;
 				Parameters["Ge"].Value = 1 / Re;
 			}
 
