@@ -498,10 +498,10 @@ namespace lanleRa
 
 
 
-		static void WriteTextFileRow(string sep, IEnumerable<Object> headers, TextWriter f)
+		static void WriteTextFileRow(string sep, IEnumerable<Object> fields, TextWriter f)
 		{
 			bool first = true;
-			foreach (Object o in headers)
+			foreach (Object o in fields)
 			{
 				// Any item that is not a string is written as an empty field. In the text export,
 				// the raw rows are entirely strings apart from the frequency, whose type comes
@@ -585,7 +585,7 @@ namespace lanleRa
             }
 
             // rows
-			double dummy;
+			double number;
 
             foreach (String[] body in rows)
             {
@@ -594,8 +594,8 @@ namespace lanleRa
                 foreach (String s in body)
                 {
                     cell = row1.CreateCell(column++);
-                    if (double.TryParse(s, out dummy))
-                        cell.SetCellValue(dummy);
+                    if (double.TryParse(s, out number))
+                        cell.SetCellValue(number);
                     else
                         cell.SetCellValue(s);
                 }

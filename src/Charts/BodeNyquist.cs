@@ -201,8 +201,8 @@ namespace lanleRa.Charts {
 
 			MinMax phase= new MinMax(0, 90);
 			MinMax mag= new MinMax(1000.0, 1000000.0);
-			MinMax minRe= new MinMax();
-			MinMax minIm= new MinMax();
+			MinMax re= new MinMax();
+			MinMax im= new MinMax();
 			MinMax measF= new MinMax();
 
 			if(well!=null) {
@@ -229,8 +229,8 @@ namespace lanleRa.Charts {
 							} else {
 								chart1.Series["RealImagIgnored"+WellNum].Points.Add(new DataPoint(x, y));
 							}
-							minRe.Value(x);
-							minIm.Value(y);
+							re.Value(x);
+							im.Value(y);
 						}
 					} else {
 						chart1.Series["θ"+WellNum].Points.Add(new DataPoint(d.F, 0) { IsEmpty= true });
@@ -304,10 +304,10 @@ namespace lanleRa.Charts {
 			double xMin, xMax, yMin, yMax;
 			if(Doc.Settings.NyquistLogarithmic) {
 				if(Doc.Settings.NyquistAuto) {
-					xMin= minRe.Min;
-					yMin= minIm.Min;
-					xMax= minRe.Max;
-					yMax= minIm.Max;
+					xMin= re.Min;
+					yMin= im.Min;
+					xMax= re.Max;
+					yMax= im.Max;
 					if(xMin<=0) xMin= 1;
 					if(yMin<0) yMin= 1;
 					// Limits are widened by 10% and snapped to decades, e.g. a real range of
@@ -326,20 +326,20 @@ namespace lanleRa.Charts {
 				if(yMin<=0) yMin= 1;
 			} else {
 				if(Doc.Settings.NyquistAuto) {
-					if(minRe.Min<0.0) {
+					if(re.Min<0.0) {
 						// Negative minima (in kΩ) are padded by 1.9 and rounded out to a decade,
 						// e.g. -0.3 kΩ gives -0.57 and then -1 kΩ.
-						xMin= -Math.Pow(10, Math.Ceiling(Math.Log10(-minRe.Min*1.9)));
+						xMin= -Math.Pow(10, Math.Ceiling(Math.Log10(-re.Min*1.9)));
 					} else {
 						xMin= 0.0;
 					}
-					if(minIm.Min<0.0) {
-						yMin= -Math.Pow(10, Math.Ceiling(Math.Log10(-minIm.Min*1.9)));
+					if(im.Min<0.0) {
+						yMin= -Math.Pow(10, Math.Ceiling(Math.Log10(-im.Min*1.9)));
 					} else {
 						yMin= 0.0;
 					}
-					xMax= minRe.Max;
-					yMax= minIm.Max;
+					xMax= re.Max;
+					yMax= im.Max;
 					Helper.ScaleRound(ref xMin, ref xMax);
 					Helper.ScaleRound(ref yMin, ref yMax);
 				} else {

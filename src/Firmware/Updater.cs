@@ -96,14 +96,14 @@ namespace lanleRa.Firmware
                     {
                         Message("Failed: Stream ended", true); return false;
                     }
-                    if ((Byte)i == '!')
+                    if (i == '!')
                     {
                         // Device returned an error
                         String msg = SerialPort.ReadLine();
                         Message("Failed: Device error: " + msg, true);
                         return false;
                     }
-                    if ((Byte)i == '*')
+                    if (i == '*')
                     {
                         // Debug: Device returned a message
                         String msg = SerialPort.ReadLine();
@@ -112,7 +112,7 @@ namespace lanleRa.Firmware
                         Message("Diagnostic: " + msg, true);
                     }
 
-                    if ((Byte)i == c)
+                    if (i == c)
                     {
                         return true;
                     }

@@ -80,8 +80,8 @@ namespace lanleRa.Forms
             Doc.SweepFitDone += SweepFitDone;
 
             SetupDGVs();
-            // The -1 and true arguments are passed as they are. Their meaning is defined by
-            // BodeNyquist.
+            // -1: the chart is no one well's, so its titles carry no well number; true: it is the
+            // first chart, which clears the chart's areas.
             BN = new BodeNyquist(TheChart, -1, true); 
             HideShowChartAreas();
             CurrentSweep = null;
