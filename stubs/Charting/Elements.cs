@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 
 namespace System.Windows.Forms.DataVisualization.Charting {
-	public enum SeriesChartType { Point, FastPoint, Line, FastLine }
+	public enum SeriesChartType { FastPoint, Line, FastLine }
 	public enum MarkerStyle { None, Cross, Triangle }
 	public enum ChartDashStyle { Solid, Dot }
 	public enum AxisType { Primary, Secondary }
